@@ -7,7 +7,7 @@ using System.IO;
 using System.Text;
 using System.Windows.Forms;
 using C_QuasaRo;
-using C_QuasaRo.C_AppInfo;
+using static C_QuasaRo.C_AppInfo;
 using System.Reflection;
 using System.Diagnostics;
 using System.Security.Cryptography.X509Certificates;

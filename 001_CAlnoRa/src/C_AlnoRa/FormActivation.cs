@@ -3,7 +3,6 @@ using System.Text;
 using System.Windows.Forms;
 using System.Drawing;
 using System.Diagnostics;
-using QuasaRo;
 using Usd;
 using C_QuasaRo;
 using System.IO;

@@ -3,13 +3,12 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.IO;
 using System.Diagnostics;
-using UtilLib;
 using System.Security.Cryptography;
 using C_QuasaRo;
 using System.Globalization;
 using C_AlnoRa.Properties;
 using System.Security.Policy;
-using C_QuasaRo.C_AppInfo;
+using static C_QuasaRo.C_AppInfo;
 
 namespace C_AlnoRa
 {

@@ -31,9 +31,20 @@ namespace Envelomat
         private System.Windows.Forms.ToolStripMenuItem toolStripMenuItemDelete;
         private System.Windows.Forms.ToolTip toolTip;
 
+        private static readonly Cursor[] _cursors = { Cursors.SizeNWSE, Cursors.SizeNS, Cursors.SizeNESW, Cursors.SizeWE,
+            Cursors.SizeWE, Cursors.SizeNESW, Cursors.SizeNS, Cursors.SizeNWSE, Cursors.SizeAll };
+        private Direction _dragDirection = Direction.None;
+        private bool _dragging;
+        private Point _dragStart;
+        private Point _dragLocation;
+        private SizeF _dragSize;
+
         public C_DesignerElement()
         {
             InitializeComponent();
+            // A label takes no focus by default; the selected element needs it for its keys and
+            // handles.
+            SetStyle(ControlStyles.Selectable, true);
             _propertySet = new C_PropertySet(this);
         }
 
@@ -213,23 +224,96 @@ namespace Envelomat
 
                 int size = DRAG_HANDLE_SIZE;
 
-                // The four corner handles come first, then the top and bottom midpoints, then the
-                // left and right midpoints; the midpoints use integer halves, so a 7-pixel handle
-                // is shifted by 3.
-                g.DrawRectangle(p1, outterRect.Left, outterRect.Top, size, size);
-                g.DrawRectangle(p1, outterRect.Width - size, outterRect.Top, size, size);
-                g.DrawRectangle(p1, outterRect.Width - size, outterRect.Height - size, size, size);
-                g.DrawRectangle(p1, outterRect.Left, outterRect.Height - size, size, size);
-
-                g.DrawRectangle(p1, outterRect.Left + outterRect.Width / 2 - size / 2, outterRect.Top, size, size);
-
-                g.DrawRectangle(p1, outterRect.Left + outterRect.Width / 2 - size / 2, outterRect.Height - size, size, size);
-
-                g.DrawRectangle(p1, outterRect.Left, outterRect.Top + outterRect.Height / 2 - size / 2, size, size);
-
-                g.DrawRectangle(p1, outterRect.Width - size, outterRect.Top + outterRect.Height / 2 - size / 2, size, size);
+                // Four corner handles and four midpoints; the midpoints use integer halves, so a
+                // 7-pixel handle is shifted by 3.
+                foreach (Rectangle handle in GetHandles(outterRect, size))
+                {
+                    g.DrawRectangle(p1, handle);
+                }
             }
             catch { }
+        }
+
+        /// <summary>
+        /// The 8 drag handles in the order of Direction.
+        /// </summary>
+        private static Rectangle[] GetHandles(Rectangle outterRect, int size)
+        {
+            int centerX = outterRect.Left + outterRect.Width / 2 - size / 2;
+            int centerY = outterRect.Top + outterRect.Height / 2 - size / 2;
+            int right = outterRect.Width - size;
+            int bottom = outterRect.Height - size;
+            return new Rectangle[]
+            {
+                new Rectangle(outterRect.Left, outterRect.Top, size, size), new Rectangle(centerX, outterRect.Top, size, size),
+                new Rectangle(right, outterRect.Top, size, size), new Rectangle(outterRect.Left, centerY, size, size),
+                new Rectangle(right, centerY, size, size), new Rectangle(outterRect.Left, bottom, size, size),
+                new Rectangle(centerX, bottom, size, size), new Rectangle(right, bottom, size, size)
+            };
+        }
+
+        /// <summary>
+        /// The handle under the point (the drawn square and its edge), or None for the inside.
+        /// </summary>
+        private Direction GetDirection(Point point)
+        {
+            Rectangle[] handles = GetHandles(new Rectangle(0, 0, Width - 1, Height - 1), DRAG_HANDLE_SIZE);
+            for (int i = 0; i < handles.Length; i++)
+            {
+                if (Rectangle.Inflate(handles[i], 1, 1).Contains(point))
+                {
+                    return (Direction)i;
+                }
+            }
+            return Direction.None;
+        }
+
+        /// <summary>
+        /// A press on a handle starts a resize, anywhere else a move; both go through PropertySet
+        /// in millimetres, measured from where the drag began.
+        /// </summary>
+        protected override void OnMouseDown(MouseEventArgs e)
+        {
+            base.OnMouseDown(e);
+            if (e.Button == MouseButtons.Left)
+            {
+                _dragDirection = GetDirection(e.Location);
+                _dragging = true;
+                _dragStart = Control.MousePosition;
+                _dragLocation = PropertySet.Location;
+                _dragSize = PropertySet.Size;
+            }
+        }
+
+        protected override void OnMouseMove(MouseEventArgs e)
+        {
+            base.OnMouseMove(e);
+            if (!_dragging)
+            {
+                Cursor = _cursors[(int)GetDirection(e.Location)];
+                return;
+            }
+            decimal scale = PrintScale == 0 ? 1 : PrintScale;
+            int dx = (int)Math.Round((Control.MousePosition.X - _dragStart.X) / scale);
+            int dy = (int)Math.Round((Control.MousePosition.Y - _dragStart.Y) / scale);
+            Direction d = _dragDirection;
+            if (d == Direction.None)
+            {
+                PropertySet.Location = new Point(_dragLocation.X + dx, _dragLocation.Y + dy);
+                return;
+            }
+            int left = (d == Direction.NW || d == Direction.W || d == Direction.SW) ? dx : 0;
+            int top = (d == Direction.NW || d == Direction.N || d == Direction.NE) ? dy : 0;
+            int width = (d == Direction.NE || d == Direction.E || d == Direction.SE) ? dx : -left;
+            int height = (d == Direction.SW || d == Direction.S || d == Direction.SE) ? dy : -top;
+            PropertySet.Size = new SizeF(_dragSize.Width + width, _dragSize.Height + height);
+            PropertySet.Location = new Point(_dragLocation.X + left, _dragLocation.Y + top);
+        }
+
+        protected override void OnMouseUp(MouseEventArgs e)
+        {
+            _dragging = false;
+            base.OnMouseUp(e);
         }
 
         private void C_DesignerElement_PreviewKeyDown(object sender, PreviewKeyDownEventArgs e)

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.Text; using C_QuasaRo.UtilMsg;
+using System.Text;
 
 namespace Envelomat
 {

@@ -9,7 +9,6 @@ using Envelomat.WebServiceLicense;
 using ServiceModel = System.ServiceModel;
 using Threading = System.Threading;
 using Forms = System.Windows.Forms;
-using C_QuasaRo.UtilMsg.GlobalUtilMsg;
 
 namespace Envelomat
 {
@@ -42,7 +41,7 @@ namespace Envelomat
       private string _messageSource;
       private string _inputKey;
 
-      private string _webServiceUrl = "http://license.example/webservicelicense.asmx";
+      private string _webServiceUrl = System.Configuration.ConfigurationManager.AppSettings["WebServiceLicenseUrl"];
       private Queue<TException> _queue = new Queue<TException>();
       private Forms.Timer _timer = new Forms.Timer();
       private DateTime _lastDate = DateTime.MinValue;

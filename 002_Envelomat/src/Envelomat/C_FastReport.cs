@@ -3,11 +3,8 @@ using System.Collections.Generic;
 using System.Data;
 using FastReport;
 using FastReport.Design;
-using FastReport.Export.Pdf;
-using FastReport.Preview;
 using FastReport.Utils;
 using System.Windows.Forms;
-using FastReport.Export.Html;
 using System.Drawing;
 
 namespace Envelomat

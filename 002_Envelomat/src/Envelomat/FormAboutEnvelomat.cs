@@ -2,9 +2,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using C_QuasaRo;
-using C_QuasaRo.Data;
 using C_AlnoRa;
-using Envelomat.Ado;
 using Envelomat.Properties;
 
 namespace Envelomat
