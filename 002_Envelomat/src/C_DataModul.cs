@@ -32,8 +32,8 @@ public static class C_DataModul
 		dataAdapter.InsertCommand = commandBuilder.GetInsertCommand(useColumnsForParameterNames);
 		dataAdapter.UpdateCommand = commandBuilder.GetUpdateCommand(useColumnsForParameterNames);
 		dataAdapter.DeleteCommand = commandBuilder.GetDeleteCommand(useColumnsForParameterNames);
-		// The commands stay as built, also when the select text is changed later.
-		commandBuilder.DataAdapter = null;
+		// The builder stays attached: detaching it would take these commands back off the adapter
+		// and dispose them. It keeps the schema of this select, also when the select text changes.
 		SetTransactionToDataAdapter(dataAdapter, dbTransaction);
 		return dataAdapter;
 	}

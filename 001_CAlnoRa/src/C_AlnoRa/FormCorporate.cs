@@ -42,7 +42,7 @@ namespace C_AlnoRa
         public delegate void EventActivate(object sender, EventActivationArgs args);
 
         private static string _manualActivationUrl = "http://register.example";
-        private static FormActivation _formActivation = null;
+        private static FormCorporate _formActivation = null;
         private static bool _enableManualActivation = true;
 
         private string _licenseKey;
@@ -96,7 +96,7 @@ namespace C_AlnoRa
             }
         }
 
-        public static FormActivation FormActivationExists
+        public static FormCorporate FormActivationExists
         {
             get { return _formActivation; }
         }
@@ -115,7 +115,7 @@ namespace C_AlnoRa
             DialogResult dr = DialogResult.None;
             if (_formActivation == null)
             {
-                _formActivation = new FormActivation(statValue, enableManualActivation);
+                _formActivation = new FormCorporate(statValue, enableManualActivation);
                 dr = _formActivation.ShowDialog();
                 _formActivation = null;
             }

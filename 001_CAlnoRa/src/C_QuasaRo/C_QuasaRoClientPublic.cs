@@ -387,7 +387,7 @@ namespace C_QuasaRo {
             //kazda trida instancuje a volam metodu my ClientPublic v nove instanci
             foreach (Type type in types) {
                 try {
-                    object instanceTemp = _virtualAssembly.CreateInstance(type.FullName, true, BindingFlags.Default, null, constructorParameters, System.Threading.Thread.CurrentThread.CurrentCulture, null);
+                    object instanceTemp = assembly.CreateInstance(type.FullName, true, BindingFlags.Default, null, constructorParameters, System.Threading.Thread.CurrentThread.CurrentCulture, null);
                     bool foundMethod = false;
                     result = this.DoMethod(instanceTemp, methodName, parameters, out foundMethod);
                     if (foundMethod) {

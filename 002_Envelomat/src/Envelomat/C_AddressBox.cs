@@ -21,9 +21,10 @@ namespace Envelomat
         public void SetFields(Dictionary<string, string> fields)
         {
             Controls.Clear();
+            int tabIndex = fields.Count;
             foreach (KeyValuePair<string, string> field in fields.Reverse())
             {
-                Controls.Add(new C_CheckRow { Name = field.Key, LabelText = field.Value, Dock = DockStyle.Top });
+                Controls.Add(new C_CheckRow { Name = field.Key, LabelText = field.Value, Dock = DockStyle.Top, TabIndex = --tabIndex });
             }
         }
     }

@@ -335,7 +335,7 @@ namespace Envelomat
                             // so in that case it must return exactly one column.
                             sql = string.Format(
                              "\r\n" + 
-                            @"Select {1}.* From {1} join {0} On {0}.{2} = {1}.{3} WHERE {2} in ({4})" + 
+                            @"Select {1}.* From {1} join {0} On {0}.{2} = {1}.{3} WHERE {0}.{2} in ({4})" + 
                             "\r\n",
                              tableMaster,
                              tableDetail.TableNameDetail,
@@ -344,11 +344,10 @@ namespace Envelomat
                              sqlMaster);
                         }
 
-                        // SqlWhere and SqlOrderBy are appended after the join and its filter, in
-                        // that order.
+                        // SqlWhere is joined to the filter with And, then SqlOrderBy is appended.
                         if (!string.IsNullOrEmpty(tableDetail.SqlWhere))
                         {
-                            sql += string.Format(" Where {0} ", tableDetail.SqlWhere);
+                            sql += string.Format(" And {0} ", tableDetail.SqlWhere);
                         }
 
                         if (!string.IsNullOrEmpty(tableDetail.SqlOrderBy))

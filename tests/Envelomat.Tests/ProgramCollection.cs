@@ -1,0 +1,104 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// All tests share one collection, so they run one after another with one licence web service
+/// stand-in started on the address of the program's settings.
+/// </summary>
+[CollectionDefinition("Program")]
+public class ProgramCollection : ICollectionFixture<StandInServer>
+{
+}
+
+public class StandInServer : IDisposable
+{
+    public static readonly string ReportFolder = Path.Combine(Path.GetTempPath(), "envelomat-reports-" + Guid.NewGuid().ToString("N"));
+    private readonly Process _process;
+
+    public StandInServer()
+    {
+        _process = Process.Start(new ProcessStartInfo("mono", "LicenseServer.exe 18731 \"" + ReportFolder + "\"")
+        {
+            UseShellExecute = false,
+            WorkingDirectory = AppDomain.CurrentDomain.BaseDirectory
+        });
+        for (int i = 0; i < 100; i++)
+        {
+            try
+            {
+                WebRequest.Create("http://127.0.0.1:18731/").GetResponse().Close();
+                return;
+            }
+            catch (WebException)
+            {
+                Thread.Sleep(100);
+            }
+        }
+        throw new InvalidOperationException("The licence web service stand-in did not start.");
+    }
+
+    public void Dispose()
+    {
+        _process.Kill();
+    }
+}
+
+public static class Ui
+{
+    /// <summary>
+    /// Runs the action while a timer hands the first window it opens to inspect and closes it, so
+    /// modal dialogs and message boxes do not block. Returns the window, or null when none opened.
+    /// </summary>
+    public static Form WithModal(Action action, Action<Form> inspect = null)
+    {
+        List<Form> known = Application.OpenForms.Cast<Form>().ToList();
+        Form opened = null;
+        System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 300 };
+        timer.Tick += (sender, e) =>
+        {
+            Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => !known.Contains(f) && f.Visible);
+            if (form != null && opened == null)
+            {
+                opened = form;
+                timer.Stop();
+                if (inspect != null)
+                {
+                    inspect(form);
+                }
+                form.Close();
+            }
+        };
+        timer.Start();
+        try
+        {
+            action();
+        }
+        finally
+        {
+            timer.Stop();
+        }
+        return opened;
+    }
+
+    /// <summary>
+    /// Lets the message loop run for the given time.
+    /// </summary>
+    public static void Pump(int milliseconds)
+    {
+        DateTime end = DateTime.Now.AddMilliseconds(milliseconds);
+        while (DateTime.Now < end)
+        {
+            Application.DoEvents();
+            Thread.Sleep(10);
+        }
+    }
+}
