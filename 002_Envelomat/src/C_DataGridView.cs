@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Data;
+using System.Linq;
 using System.Windows.Forms;
 using System.Xml.Serialization;
 
@@ -831,12 +832,12 @@ public class C_DataGridView : DataGridView
     if (listColumns != null)
     {
       DataGridViewColumn column;
-      foreach (C_GridColumn settings in listColumns.ListColumns)
+      foreach (C_GridColumn settings in listColumns.ListColumns.OrderBy(c => c.DisplayIndex))
       {
         try
         {
-          // Names that no longer exist in the grid are skipped. Display indexes are applied one by
-          // one in list order, so each assignment can shift the columns already placed.
+          // Names that no longer exist in the grid are skipped. Display indexes are applied in
+          // ascending order, so no assignment shifts the columns already placed.
           if (dataGridView.Columns.Contains(settings.ColumnName))
           {
             column = dataGridView.Columns[settings.ColumnName];

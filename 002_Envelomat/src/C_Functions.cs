@@ -209,10 +209,9 @@ public class C_Functions
 
 				foreach (string value in values)
 				{
-					// Only the entry named exactly appName is deleted. Other names that merely
-					// contain it are matched but kept.
-					if (value.ToLower().Contains(appName.ToLower()) && rkApp.GetValue(appName) != null)
-						rkApp.DeleteValue(appName);
+					// Every entry whose name contains appName, in any case, is deleted.
+					if (value.ToLower().Contains(appName.ToLower()) && rkApp.GetValue(value) != null)
+						rkApp.DeleteValue(value);
 				}
 			}
 			catch (Exception ex)
@@ -325,7 +324,7 @@ public class C_Functions
 		}
 		catch (Exception e)
 		{
-			value = e;
+			value = defaultValue;
 		}
 		return value;
 	}
@@ -572,7 +571,7 @@ public class C_Functions
 			}
 			else if (stat.Contains("," + flag + ","))
 			{
-				stat = stat.Replace("," + flag + ",", "");
+				stat = stat.Replace("," + flag + ",", ",").TrimEnd(',');
 				if (!string.IsNullOrEmpty(stat))
 					stat = stat + ',';
 				else
@@ -836,10 +835,9 @@ public class C_Functions
 		System.Drawing.Color result = System.Drawing.Color.Empty;
 		try
 		{
-			// Each channel, alpha included, becomes 0 or 255, so an opaque input yields a fully
-			// transparent result.
+			// Each colour channel becomes 0 or 255; alpha is kept.
 			result = System.Drawing.Color.FromArgb(
-				(color.A > 127) ? 0 : 255,
+				color.A,
 				(color.R > 127) ? 0 : 255,
 				(color.G > 127) ? 0 : 255,
 				(color.B > 127) ? 0 : 255);

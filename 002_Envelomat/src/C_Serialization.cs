@@ -66,7 +66,7 @@ public class C_Serialization
     }
     public static object DeserializeNet(string data)
     {
-        return Deserialize(data, typeof(DataSet));
+        return DeserializeNet(data, typeof(DataSet));
     }
 
     public static object DeserializeNet(string data, Type objectType)
@@ -75,8 +75,8 @@ public class C_Serialization
         if (data != null)
         {
             StringReader reader = new StringReader(data);
-            System.Xml.Serialization.XmlSerializer serializer = new System.Xml.Serialization.XmlSerializer(objectType);
-            result = serializer.Deserialize(reader);
+            DataContractSerializer serializer = new DataContractSerializer(objectType);
+            result = serializer.ReadObject(System.Xml.XmlReader.Create(reader));
             reader.Close();
         }
         return result;

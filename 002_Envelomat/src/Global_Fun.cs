@@ -54,6 +54,7 @@ public static class Global_Fun
             point += (int)Si.Width+1;
         }
 
+        stream = new MemoryStream();
         img.Save(stream, System.Drawing.Imaging.ImageFormat.Bmp);
         stream.Flush();
 

@@ -115,7 +115,7 @@ public static class Global_FunLib
         {
             int end = sourceString.IndexOf(endString, start + startString.Length, StringComparison.CurrentCultureIgnoreCase);
             if (end < 0)
-                end = sourceString.Length - 1;
+                end = sourceString.Length;
             if (end > start)
                 returnValue = sourceString.Substring(start + startString.Length, end - start - startString.Length);
         }

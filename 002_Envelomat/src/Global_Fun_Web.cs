@@ -67,6 +67,7 @@ public static class Global_Fun_Web
             offset += (int)chSize.Width + 1;
         }
 
+        memStr = new MemoryStream();
         img.Save(memStr, System.Drawing.Imaging.ImageFormat.Bmp);
         memStr.Flush();
 

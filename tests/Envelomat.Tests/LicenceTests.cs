@@ -152,18 +152,12 @@ public class LicenceTests
         Assert.Null(C_QuasaRoClientPublic.ReadValidTable(path));
     }
 
-    public class Probe
-    {
-        public string LicenceProbe(string value)
-        {
-            return value + "!";
-        }
-    }
-
     [Fact]
     public void DoMethodCallsTheMethodOnATypeOfTheGivenAssembly()
     {
-        Assert.Equal("x!", NewStatValue().UsClientPublic.DoMethod(typeof(Probe).Assembly, "LicenceProbe", new object[] { "x" }));
+        Assembly assembly = new Microsoft.CSharp.CSharpCodeProvider().CompileAssemblyFromSource(new System.CodeDom.Compiler.CompilerParameters { GenerateInMemory = true },
+            "public class Probe { public string LicenceProbe(string value) { return value + \"!\"; } }").CompiledAssembly;
+        Assert.Equal("x!", NewStatValue().UsClientPublic.DoMethod(assembly, "LicenceProbe", new object[] { "x" }));
     }
 
     [Fact]

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -26,16 +27,17 @@ public class StandInServer : IDisposable
 
     public StandInServer()
     {
-        _process = Process.Start(new ProcessStartInfo("mono", "LicenseServer.exe 18731 \"" + ReportFolder + "\"")
+        Uri address = new Uri(ConfigurationManager.AppSettings["InternetTimeUrl"]);
+        _process = Process.Start(new ProcessStartInfo("mono", "LicenseServer.exe " + address.Port + " \"" + ReportFolder + "\"")
         {
             UseShellExecute = false,
             WorkingDirectory = AppDomain.CurrentDomain.BaseDirectory
         });
-        for (int i = 0; i < 100; i++)
+        for (int i = 0; i < 100 && !_process.HasExited; i++)
         {
             try
             {
-                WebRequest.Create("http://127.0.0.1:18731/").GetResponse().Close();
+                WebRequest.Create(address).GetResponse().Close();
                 return;
             }
             catch (WebException)
@@ -55,8 +57,9 @@ public class StandInServer : IDisposable
 public static class Ui
 {
     /// <summary>
-    /// Runs the action while a timer hands the first window it opens to inspect and closes it, so
-    /// modal dialogs and message boxes do not block. Returns the window, or null when none opened.
+    /// Runs the action while a timer hands the first window it opens to inspect and closes it
+    /// (inspect may answer it through DialogResult instead), so modal dialogs and message boxes do
+    /// not block. Returns the window, or null when none opened.
     /// </summary>
     public static Form WithModal(Action action, Action<Form> inspect = null)
     {
@@ -74,7 +77,10 @@ public static class Ui
                 {
                     inspect(form);
                 }
-                form.Close();
+                if (form.DialogResult == DialogResult.None)
+                {
+                    form.Close();
+                }
             }
         };
         timer.Start();

@@ -74,7 +74,7 @@ namespace Envelomat
 				catch{}
 				// Skips a square as wide as the row height on the left, so the check box drawn by
 				// the base stays visible.
-				var rectangle = new System.Drawing.Rectangle(e.Bounds.Height , e.Bounds.Top, e.Bounds.Width-e.Bounds.Height, e.Bounds.Height);
+				var rectangle = new System.Drawing.Rectangle(e.Bounds.X + e.Bounds.Height , e.Bounds.Top, e.Bounds.Width-e.Bounds.Height, e.Bounds.Height);
 
 				// The base draws first, and the custom background and text are then painted over
 				// it.

@@ -38,7 +38,7 @@ namespace Envelomat
 				// before it.
 				SortedDictionary<string, int> frqLineTab = new SortedDictionary<string, int>();
 
-				var lines = csvText.Split(new string[] { "\r\n", "\r" }, StringSplitOptions.RemoveEmptyEntries);
+				var lines = csvText.Split(new string[] { "\r\n", "\r", "\n" }, StringSplitOptions.RemoveEmptyEntries);
 
 				int i = 1;
 				foreach (string line in lines)
@@ -129,7 +129,7 @@ namespace Envelomat
 
 			try
 			{
-				var lines = csvText.Split(new string[] { "\r\n", "\r" }, StringSplitOptions.RemoveEmptyEntries);
+				var lines = csvText.Split(new string[] { "\r\n", "\r", "\n" }, StringSplitOptions.RemoveEmptyEntries);
 
 				int qCountPairs = 0;
 

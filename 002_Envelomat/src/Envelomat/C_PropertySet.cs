@@ -447,6 +447,7 @@ namespace Envelomat
                 {
                     value.Height = 3;
                 }
+                _printSize = value;
 
                 SizeF size = new SizeF(
                     (float)Math.Round(value.Width * (float)sc),

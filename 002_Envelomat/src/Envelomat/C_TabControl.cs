@@ -155,15 +155,14 @@ namespace Envelomat
         {
             get
             {
-                // Index 0 is excluded, so the first page always reads as -1 and cannot be set.
-                if(SelectedIndex > 0 & _pageControls.Count > SelectedIndex)
+                if(SelectedIndex >= 0 & _pageControls.Count > SelectedIndex)
                     return  ((C_TabPage)_pageControls[(int)SelectedIndex]).OrderIndex;
                 else
                     return -1;
             }
             set
             {
-                if(SelectedIndex > 0 & _pageControls.Count > SelectedIndex)
+                if(SelectedIndex >= 0 & _pageControls.Count > SelectedIndex)
                     ((C_TabPage)_pageControls[(int)SelectedIndex]).OrderIndex = value;
             }
         }

@@ -37,6 +37,8 @@ namespace Envelomat
             panelLeft.Controls.Add(addressBox);
             Controls.Add(printDesigner);
             Controls.Add(panelLeft);
+            // The envelope is fitted to the designer's area again whenever that area changes.
+            printDesigner.panelBorder.SizeChanged += (sender, e) => printDesigner.SetWorkSpaceSize();
 
             addressBox.SetFields(AddressFields);
             foreach (C_CheckRow row in addressBox.Controls)

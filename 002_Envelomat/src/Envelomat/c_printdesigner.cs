@@ -468,16 +468,15 @@ namespace Envelomat
                     index++;
                     try
                     {
-                        if (element.PropertySet.FieldTitle != null)
+                        if (!string.IsNullOrEmpty(element.PropertySet.FieldTitle) && !Fields.ContainsKey(element.PropertySet.FieldTitle))
                         {
-                            // Dictionary.Add throws on a repeated title, and the inner catch then
-                            // leaves that later element out of the list.
                             Fields.Add(element.PropertySet.FieldTitle, element);
                         }
                         else
                         {
-                            // Untitled elements are named from their 1-based position among all
-                            // children, so their names shift when an earlier element is removed.
+                            // Static texts and further elements on a field already listed are named
+                            // from their 1-based position among all children, so their names shift
+                            // when an earlier element is removed.
                             Fields.Add(string.Format(Properties.Resources.ObjectName, index), element);
                         }
                     }

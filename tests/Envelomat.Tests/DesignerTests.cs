@@ -1,0 +1,143 @@
+using System;
+using System.Data;
+using System.Drawing;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Envelomat;
+using Xunit;
+
+[Collection("Program")]
+public class DesignerTests
+{
+    /// <summary>
+    /// The envelope screen of a started program with the sample template chosen.
+    /// </summary>
+    internal static FormEnvelope OpenSample()
+    {
+        Program.Start();
+        Program.FormMain.Show();
+        Ui.Pump(300);
+        FormEnvelope screen = (FormEnvelope)Program.FormMain.panelContent.Controls[0];
+        DataTable templates = (DataTable)screen.listBoxTemplates.DataSource;
+        screen.listBoxTemplates.SelectedIndex = templates.Rows.IndexOf(templates.Select("Temp_Name = 'Sample'").Single());
+        Ui.Pump(300);
+        return screen;
+    }
+
+    internal static C_DesignerElement Element(FormEnvelope screen, string fieldId)
+    {
+        return screen.printDesigner.c_DesignerPanel.Controls.Cast<C_DesignerElement>().Single(e => e.PropertySet.FieldId == fieldId);
+    }
+
+    /// <summary>
+    /// Puts the mouse on the point of the element and lets the message loop see it there.
+    /// </summary>
+    private static void MoveMouse(Control control, Point point)
+    {
+        Cursor.Position = control.PointToScreen(point);
+        Ui.Pump(100);
+    }
+
+    private static void Raise(Control control, string method, EventArgs e)
+    {
+        typeof(Control).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { e });
+    }
+
+    [Fact]
+    public void SampleTemplateOpensToScaleWithItsElementsBoundToTheAddress()
+    {
+        FormEnvelope screen = OpenSample();
+        Assert.Equal(5, screen.printDesigner.c_DesignerPanel.Controls.Count);
+        Assert.Equal(new Size(220, 110), screen.printDesigner.PrintSize);
+
+        C_DesignerElement name = Element(screen, "Recipient_Field1");
+        Assert.Equal(new Point(110, 50), name.PropertySet.Location);
+        Assert.Equal(new SizeF(95, 8), name.PropertySet.Size);
+        Assert.Equal(new Font("Arial", 11).Name, name.PropertySet.Font.Name);
+        Assert.Equal(11f, name.PropertySet.Font.Size);
+        Assert.True(name.PropertySet.Font.Bold);
+        Assert.Equal(screen.printDesigner.PrintScale, name.PrintScale);
+        Assert.Equal((int)Math.Round(110 * screen.printDesigner.PrintScale), name.Left);
+        Assert.Equal("Name", name.Text);
+
+        ((C_CheckRow)screen.addressBox.Controls["Recipient_Field1"]).EditText = "Jane Doe";
+        Assert.Equal("Jane Doe", name.Text);
+        Assert.Equal("Envelomat Software, 1 Sample Street, 12345 Sample Town", Element(screen, "").Text);
+    }
+
+    [Fact]
+    public void ResizeThroughThePropertySetSurvivesARescale()
+    {
+        FormEnvelope screen = OpenSample();
+        C_DesignerElement name = Element(screen, "Recipient_Field1");
+        name.PropertySet.Size = new SizeF(60, 20);
+        screen.printDesigner.PrintScale = screen.printDesigner.PrintScale;
+        Assert.Equal(new SizeF(60, 20), name.PropertySet.Size);
+    }
+
+    [Fact]
+    public void ElementListNamesEveryElementAlsoStaticTextsAndSharedFields()
+    {
+        FormEnvelope screen = OpenSample();
+        C_DesignerPanel panel = screen.printDesigner.c_DesignerPanel;
+        panel.Controls.Add(new C_DesignerElement());
+        panel.Controls.Add(new C_DesignerElement { PropertySet = { FieldId = "Recipient_Field1" } });
+        ComboBox list = (ComboBox)screen.printDesigner.Controls.Find("comboBoxFields", true).Single();
+        Assert.Equal(7, list.Items.Count);
+
+        list.SelectedIndex = 6;
+        Assert.Same(panel.Controls[6], panel.SelectedControl);
+        Assert.Same(panel.SelectedControl.PropertySet, screen.printDesigner.propertyGrid.SelectedObject);
+    }
+
+    [Fact]
+    public void ClickSelectsDragMovesAndAHandleResizesInMillimetres()
+    {
+        FormEnvelope screen = OpenSample();
+        C_DesignerElement name = Element(screen, "Recipient_Field1");
+        decimal scale = name.PrintScale;
+        int step = (int)Math.Ceiling(10 * scale);
+
+        Point inside = new Point(name.Width / 4, name.Height / 2);
+        MoveMouse(name, inside);
+        Raise(name, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, inside.X, inside.Y, 0));
+        Assert.Same(name, screen.printDesigner.c_DesignerPanel.SelectedControl);
+        MoveMouse(name, new Point(inside.X + step, inside.Y));
+        Raise(name, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 0, inside.X + step, inside.Y, 0));
+        Raise(name, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, inside.X + step, inside.Y, 0));
+        Point moved = name.PropertySet.Location;
+        Assert.InRange(moved.X, 119, 121);
+        Assert.Equal(50, moved.Y);
+
+        Point corner = new Point(name.Width - 3, name.Height - 3);
+        MoveMouse(name, corner);
+        Raise(name, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, corner.X, corner.Y, 0));
+        MoveMouse(name, new Point(corner.X + step, corner.Y + step));
+        Raise(name, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 0, corner.X + step, corner.Y + step, 0));
+        Raise(name, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, corner.X, corner.Y, 0));
+        Assert.Equal(moved, name.PropertySet.Location);
+        Assert.InRange(name.PropertySet.Size.Width, 104, 106);
+        Assert.InRange(name.PropertySet.Size.Height, 17, 19);
+    }
+
+    [Fact]
+    public void KeysMoveResizeAndDeleteTheSelectedElementAfterTheConfirmation()
+    {
+        FormEnvelope screen = OpenSample();
+        C_DesignerPanel panel = screen.printDesigner.c_DesignerPanel;
+        C_DesignerElement name = Element(screen, "Recipient_Field1");
+        panel.SelectedControl = name;
+        Raise(name, "OnPreviewKeyDown", new PreviewKeyDownEventArgs(Keys.Right));
+        Raise(name, "OnPreviewKeyDown", new PreviewKeyDownEventArgs(Keys.Shift | Keys.Down));
+        Assert.Equal(new Point(111, 50), name.PropertySet.Location);
+        Assert.Equal(new SizeF(95, 9), name.PropertySet.Size);
+
+        Ui.WithModal(() => Raise(name, "OnPreviewKeyDown", new PreviewKeyDownEventArgs(Keys.Delete)));
+        Assert.Same(panel, name.Parent);
+        Ui.WithModal(() => Raise(name, "OnPreviewKeyDown", new PreviewKeyDownEventArgs(Keys.Delete)), box => box.DialogResult = DialogResult.Yes);
+        Assert.Null(name.Parent);
+        Assert.Equal(4, panel.Controls.Count);
+        Assert.Null(panel.SelectedControl);
+    }
+}

@@ -1,0 +1,260 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Drawing;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Microsoft.Win32;
+using Xunit;
+
+[Collection("Program")]
+public class GridTests
+{
+    /// <summary>
+    /// A grid 230 high with a 30 high header and 20 high rows: (230 - 30) / 20 - 1 = 9 rows a page.
+    /// </summary>
+    private static C_DataGridView NewGrid(Form form)
+    {
+        C_DataGridView grid = new C_DataGridView
+        {
+            AllowUserToAddRows = false,
+            ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.DisableResizing,
+            ColumnHeadersHeight = 30,
+            RowTemplate = { Height = 20 },
+            Width = 300,
+            Height = 230
+        };
+        form.Controls.Add(grid);
+        return grid;
+    }
+
+    private static DataSet NewDataSet(int first, int count)
+    {
+        DataSet dataSet = new DataSet();
+        DataTable table = dataSet.Tables.Add("T");
+        table.Columns.Add("Id", typeof(int));
+        table.Columns.Add("Name");
+        for (int i = first; i < first + count; i++)
+        {
+            table.Rows.Add(i, "Row " + i);
+        }
+        dataSet.AcceptChanges();
+        return dataSet;
+    }
+
+    private static int[] ShownIds(DataGridView grid)
+    {
+        return grid.Rows.Cast<DataGridViewRow>().Select(r => (int)r.Cells["Id"].Value).ToArray();
+    }
+
+    private static int[] Range(int first, int count)
+    {
+        return Enumerable.Range(first, count).ToArray();
+    }
+
+    [Fact]
+    public void APageShowsAsManyRowsAsTheHeightHoldsFromTheStartIndex()
+    {
+        using (Form form = new Form { ClientSize = new Size(400, 300) })
+        {
+            C_DataGridView grid = NewGrid(form);
+            grid.DataMember = "T";
+            grid.OnGetRecordCount += (sender, e) => e.RecordCount = 100;
+            form.Show();
+            grid.BindDataSource(NewDataSet(0, 100));
+            Application.DoEvents();
+            Assert.Equal(9, grid.RowsPerPage);
+
+            grid.IndexStart = 30;
+            Assert.Equal(Range(30, 9), ShownIds(grid));
+
+            // (330 - 30) / 20 - 1 = 14 rows; the last page ends with the last record.
+            grid.Height = 330;
+            Assert.Equal(14, grid.RowsPerPage);
+            Assert.Equal(Range(30, 14), ShownIds(grid));
+            grid.IndexStart = 95;
+            Assert.Equal(Range(86, 14), ShownIds(grid));
+        }
+    }
+
+    [Fact]
+    public void PagesBeyondTheDataSetComeFromOnLoadCacheInAWindowAroundThePage()
+    {
+        List<TEventCacheCopy> requests = new List<TEventCacheCopy>();
+        using (Form form = new Form { ClientSize = new Size(400, 300) })
+        {
+            C_DataGridView grid = NewGrid(form);
+            grid.DataMember = "T";
+            grid.OnGetRecordCount += (sender, e) => e.RecordCount = 1000;
+            grid.OnLoadCache += (sender, e) =>
+            {
+                requests.Add(new TEventCacheCopy { Start = e.StartIndex, End = e.EndIndex });
+                e.DataTable = NewDataSet(e.StartIndex, Math.Min(e.EndIndex, 1000) - e.StartIndex).Tables[0];
+            };
+            form.Show();
+            grid.BindDataSource(NewDataSet(0, 100));
+            Application.DoEvents();
+            Assert.Empty(requests);
+
+            // 21 pages of 9 rows centred on 500: from 500 - 9 * 20 / 2 = 410 to 410 + 189.
+            grid.IndexStart = 500;
+            Assert.Equal(Range(500, 9), ShownIds(grid));
+            Assert.Equal(new[] { new TEventCacheCopy { Start = 410, End = 599 } }, requests);
+
+            grid.IndexStart = 420;
+            Assert.Equal(Range(420, 9), ShownIds(grid));
+            Assert.Single(requests);
+        }
+    }
+
+    private struct TEventCacheCopy
+    {
+        public int Start;
+        public int End;
+    }
+
+    [Fact]
+    public void ARowDeletedOnThePageIsDeletedInTheDataSetAndStaysAway()
+    {
+        DataSet dataSet = NewDataSet(0, 100);
+        using (Form form = new Form { ClientSize = new Size(400, 300) })
+        {
+            C_DataGridView grid = NewGrid(form);
+            grid.DataMember = "T";
+            grid.OnGetRecordCount += (sender, e) => e.RecordCount = 100;
+            form.Show();
+            grid.BindDataSource(dataSet);
+            grid.IndexStart = 30;
+
+            grid.BindingSourceSelectedPart.RemoveAt(2);
+            Assert.Equal(DataRowState.Deleted, dataSet.Tables["T"].Rows[32].RowState);
+            Assert.Equal(DataRowState.Unchanged, dataSet.Tables["T"].Rows[33].RowState);
+
+            grid.IndexStart = 30;
+            Assert.Equal(new[] { 30, 31, 33, 34, 35, 36, 37, 38 }, ShownIds(grid));
+        }
+    }
+
+    /// <summary>
+    /// Columns A, B, C, D as designed: 100 wide, B hidden.
+    /// </summary>
+    private static C_DataGridView NewLayoutGrid(Form form)
+    {
+        C_DataGridView grid = NewGrid(form);
+        foreach (string name in new[] { "A", "B", "C", "D" })
+        {
+            grid.Columns.Add(name, name);
+            grid.Columns[name].Width = 100;
+        }
+        grid.Columns["B"].Visible = false;
+        return grid;
+    }
+
+    /// <summary>
+    /// Width and visibility of each column, in column order.
+    /// </summary>
+    private static string Widths(DataGridView grid)
+    {
+        return string.Join(" ", grid.Columns.Cast<DataGridViewColumn>().Select(c => c.Name + ":" + c.Width + (c.Visible ? "" : ":hidden")));
+    }
+
+    /// <summary>
+    /// Runs the load and gives the display order its DisplayIndex assignments make when each one
+    /// moves its column to that place and shifts the others, as DisplayIndex is documented to do.
+    /// Mono 6.8 does not do that (it stores the number and re-sorts the columns, a tie going to
+    /// the lower column index, so a column set to 0 lands behind the one already there), so the
+    /// order is replayed from the assignments rather than read from the grid. The load sets each
+    /// column's DisplayIndex and then its Width, so the width changes tell the assignment order.
+    /// </summary>
+    private static string LoadedOrder(DataGridView grid, C_DataGridView.C_ListColumns layout, Action load)
+    {
+        List<string> order = grid.Columns.Cast<DataGridViewColumn>().OrderBy(c => c.DisplayIndex).Select(c => c.Name).ToList();
+        List<string> assigned = new List<string>();
+        DataGridViewColumnEventHandler record = (sender, e) => assigned.Add(e.Column.Name);
+        grid.ColumnWidthChanged += record;
+        load();
+        grid.ColumnWidthChanged -= record;
+        foreach (string name in assigned)
+        {
+            order.Remove(name);
+            order.Insert(layout.ListColumns.Single(c => c.ColumnName == name).DisplayIndex, name);
+        }
+        return string.Join(",", order);
+    }
+
+    [Fact]
+    public void ALayoutSavedAsXmlComesBackInItsOrderWithItsWidthsAndKeepsHiddenColumnsHidden()
+    {
+        // Saved as D, C, A, B; C was collapsed to 10, which comes back as the minimum 20.
+        C_DataGridView.C_ListColumns layout = new C_DataGridView.C_ListColumns
+        {
+            ListColumns =
+            {
+                new C_DataGridView.C_GridColumn("A", 60, 2),
+                new C_DataGridView.C_GridColumn("B", 70, 3),
+                new C_DataGridView.C_GridColumn("C", 10, 1),
+                new C_DataGridView.C_GridColumn("D", 90, 0)
+            }
+        };
+        string xml = C_Serialization.Serialize(layout);
+        using (Form form = new Form { ClientSize = new Size(1200, 300) })
+        {
+            C_DataGridView grid = NewLayoutGrid(form);
+            form.Show();
+            Application.DoEvents();
+            Assert.Equal("D,C,A,B", LoadedOrder(grid, layout, () => C_DataGridView.LoadColumns(grid, xml)));
+            Assert.Equal("A:60 B:70:hidden C:20 D:90", Widths(grid));
+        }
+    }
+
+    private static void DeleteUserValue(string name)
+    {
+        C_Functions.SetUserValue(name, null);
+        string company = Application.CompanyName;
+        string app = System.IO.Path.GetFileNameWithoutExtension(Assembly.GetEntryAssembly().Location);
+        foreach (string key in new[] { "Software\\" + company + "\\" + app + "\\Settings", "Software\\" + company + "\\" + app, "Software\\" + company })
+        {
+            using (RegistryKey opened = Registry.CurrentUser.OpenSubKey(key))
+            {
+                if (opened == null || opened.ValueCount > 0 || opened.SubKeyCount > 0)
+                {
+                    return;
+                }
+            }
+            Registry.CurrentUser.DeleteSubKey(key);
+        }
+    }
+
+    [Fact]
+    public void ALayoutSavedUnderItsSettingsNameComesBackAndResetBringsTheDesignedOneBack()
+    {
+        const string settingsName = "Envelomat.Tests.GridLayout";
+        using (Form form = new Form { ClientSize = new Size(1200, 300) })
+        {
+            C_DataGridView saved = NewLayoutGrid(form);
+            form.Show();
+            Application.DoEvents();
+            saved.Columns["A"].Width = 60;
+            saved.Columns["B"].Width = 70;
+            saved.Columns["D"].Width = 90;
+            try
+            {
+                saved.SettingsName = settingsName;
+                saved.SaveColumns();
+                C_DataGridView loaded = NewLayoutGrid(form);
+                loaded.SettingsName = settingsName;
+                loaded.LoadColumns();
+                Assert.Equal("A:60 B:70:hidden C:100 D:90", Widths(loaded));
+
+                loaded.ResetColumns();
+                Assert.Equal("A:100 B:100:hidden C:100 D:100", Widths(loaded));
+                Assert.Equal("", C_Functions.GetUserValueString(settingsName, null));
+            }
+            finally
+            {
+                DeleteUserValue(settingsName);
+            }
+        }
+    }
+}
