@@ -508,10 +508,10 @@ namespace Envelomat
                         C_CheckRow head = null;
                         try
                         {
-                            // The menu is shared by the label, checkbox and text box. Only the
-                            // text box sits two levels down (text box, panel, row), so a copy
-                            // opened on the label or checkbox finds no row and copies nothing.
-                            head = menu.SourceControl.Parent.Parent as C_CheckRow;
+                            // The menu is shared by the label, checkbox and text box. The label
+                            // and checkbox sit in the row, the text box two levels down (text
+                            // box, panel, row).
+                            head = (menu.SourceControl.Parent as C_CheckRow) ?? (menu.SourceControl.Parent.Parent as C_CheckRow);
                         }
                         catch
                         { }
