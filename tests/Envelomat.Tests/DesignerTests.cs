@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Drawing;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -64,6 +65,30 @@ public class DesignerTests
         ((C_CheckRow)screen.addressBox.Controls["Recipient_Field1"]).EditText = "Jane Doe";
         Assert.Equal("Jane Doe", name.Text);
         Assert.Equal("Envelomat Software, 1 Sample Street, 12345 Sample Town", Element(screen, "").Text);
+    }
+
+    [Fact]
+    public void TemplateRowsOfOtherListSeparatorsLoadAndTemplateFilesCopy()
+    {
+        Program.Start();
+        C_EnvelopeTemplate template = Program.FormMain.EnvelopeTemplate;
+        Assert.Equal("1.5,2", template.ValueStr("1.5;2", ";", ","));
+        DataTable rows = new DataTable();
+        rows.Columns.Add("Location");
+        rows.Columns.Add("Size");
+        rows.Rows.Add("12;34", "50;10");
+        rows.Rows.Add("12, 34", "50, 10");
+        foreach (DataRow row in rows.Rows)
+        {
+            C_DesignerElement element = template.CreateDesignerElement(FormEnvelope.AddressFields, 2m, row);
+            Assert.Equal(new Point(12, 34), element.PropertySet.Location);
+            Assert.Equal(new SizeF(50, 10), element.PropertySet.Size);
+        }
+
+        string copy = Path.Combine(Path.GetTempPath(), "envelomat-templates-" + Guid.NewGuid().ToString("N"));
+        template.CopyFiles(C_DataContainer.TemplatesPath, copy, "*.XML");
+        Assert.True(File.Exists(Path.Combine(copy, "U__Sample~~220x110.XML")));
+        Directory.Delete(copy, true);
     }
 
     [Fact]

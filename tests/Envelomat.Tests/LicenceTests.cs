@@ -80,6 +80,38 @@ public class LicenceTests
     }
 
     [Fact]
+    public void CorporateAndCustomActivationAreRefusedAndHelpOpens()
+    {
+        C_AppInfo.TStatValue statValue = NewStatValue();
+        string key = ValidKey(Body);
+        string today = DateTime.Now.ToString("yyyyMMdd");
+        using (FormCorporate corporate = new FormCorporate(statValue, false))
+        {
+            corporate.Show();
+            corporate.textBoxCode1.Text = "ue1#" + today.Substring(2) + "#" + C_AesEncryption.Encrypt(today + key);
+            bool? cancelled = null;
+            corporate.OnActivated += (sender, args) => cancelled = args.Cancel;
+            Assert.Null(Ui.WithModal(() => Find<Button>(corporate, "buttonActivate").PerformClick()));
+            Assert.True(cancelled);
+            Assert.Equal(DialogResult.None, corporate.DialogResult);
+        }
+        using (FormCustomActivate custom = new FormCustomActivate(statValue, key))
+        {
+            custom.Show();
+            custom.textBoxPath.Text = Path.GetTempPath();
+            Assert.NotNull(Ui.WithModal(() => custom.buttonActivate.PerformClick()));
+            Assert.Equal(DialogResult.None, custom.DialogResult);
+        }
+        using (FormActivation form = new FormActivation(statValue, true))
+        {
+            typeof(Form).GetMethod("OnHelpButtonClicked", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { new System.ComponentModel.CancelEventArgs() });
+            FormActivationHelp help = Application.OpenForms.OfType<FormActivationHelp>().Single();
+            Assert.Contains("Envelomat", Find<Label>(help, "labelTop").Text);
+            help.Close();
+        }
+    }
+
+    [Fact]
     public void TheLicenceClientForwardsToTheStandInModuleWhichRefusesEverything()
     {
         C_AppInfo.TStatValue statValue = NewStatValue();

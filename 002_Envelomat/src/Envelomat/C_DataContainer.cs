@@ -27,8 +27,7 @@ namespace Envelomat
 
         public static string GetCopyrigtText(string language)
         {
-            return string.Format(Properties.Resources.ResourceManager.GetString("CopyrightText", CultureInfo.GetCultureInfo(language)),
-                Application.ProductName, Application.CompanyName);
+            return Properties.Resources.ResourceManager.GetString("CopyrightText", CultureInfo.GetCultureInfo(language));
         }
 
         /// <summary>
