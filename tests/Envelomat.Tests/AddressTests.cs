@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Drawing;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Envelomat;
 using Xunit;
@@ -18,7 +17,7 @@ public class AddressTests
 
     private static void Press(C_CheckRow row, Keys key)
     {
-        typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(row.textBoxRow, new object[] { new KeyEventArgs(key) });
+        Ui.Raise(row.textBoxRow, "OnKeyDown", new KeyEventArgs(key));
         Application.DoEvents();
     }
 

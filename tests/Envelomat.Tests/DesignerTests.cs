@@ -3,7 +3,6 @@ using System.Data;
 using System.Drawing;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Envelomat;
 using Xunit;
@@ -12,16 +11,32 @@ using Xunit;
 public class DesignerTests
 {
     /// <summary>
-    /// The envelope screen of a started program with the sample template chosen.
+    /// The envelope screen of a started program.
     /// </summary>
-    internal static FormEnvelope OpenSample()
+    internal static FormEnvelope OpenEnvelopeScreen()
     {
         Program.Start();
         Program.FormMain.Show();
         Ui.Pump(300);
-        FormEnvelope screen = (FormEnvelope)Program.FormMain.panelContent.Controls[0];
+        return (FormEnvelope)Program.FormMain.panelContent.Controls[0];
+    }
+
+    /// <summary>
+    /// Chooses the template of that name in the screen's list.
+    /// </summary>
+    internal static void SelectTemplate(FormEnvelope screen, string name)
+    {
         DataTable templates = (DataTable)screen.listBoxTemplates.DataSource;
-        screen.listBoxTemplates.SelectedIndex = templates.Rows.IndexOf(templates.Select("Temp_Name = 'Sample'").Single());
+        screen.listBoxTemplates.SelectedIndex = templates.Rows.IndexOf(templates.Select("Temp_Name = '" + name + "'").Single());
+    }
+
+    /// <summary>
+    /// The envelope screen of a started program with the sample template chosen.
+    /// </summary>
+    internal static FormEnvelope OpenSample()
+    {
+        FormEnvelope screen = OpenEnvelopeScreen();
+        SelectTemplate(screen, "Sample");
         Ui.Pump(300);
         return screen;
     }
@@ -38,11 +53,6 @@ public class DesignerTests
     {
         Cursor.Position = control.PointToScreen(point);
         Ui.Pump(100);
-    }
-
-    private static void Raise(Control control, string method, EventArgs e)
-    {
-        typeof(Control).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { e });
     }
 
     [Fact]
@@ -126,21 +136,21 @@ public class DesignerTests
 
         Point inside = new Point(name.Width / 4, name.Height / 2);
         MoveMouse(name, inside);
-        Raise(name, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, inside.X, inside.Y, 0));
+        Ui.Raise(name, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, inside.X, inside.Y, 0));
         Assert.Same(name, screen.printDesigner.c_DesignerPanel.SelectedControl);
         MoveMouse(name, new Point(inside.X + step, inside.Y));
-        Raise(name, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 0, inside.X + step, inside.Y, 0));
-        Raise(name, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, inside.X + step, inside.Y, 0));
+        Ui.Raise(name, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 0, inside.X + step, inside.Y, 0));
+        Ui.Raise(name, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, inside.X + step, inside.Y, 0));
         Point moved = name.PropertySet.Location;
         Assert.InRange(moved.X, 119, 121);
         Assert.Equal(50, moved.Y);
 
         Point corner = new Point(name.Width - 3, name.Height - 3);
         MoveMouse(name, corner);
-        Raise(name, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, corner.X, corner.Y, 0));
+        Ui.Raise(name, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, corner.X, corner.Y, 0));
         MoveMouse(name, new Point(corner.X + step, corner.Y + step));
-        Raise(name, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 0, corner.X + step, corner.Y + step, 0));
-        Raise(name, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, corner.X, corner.Y, 0));
+        Ui.Raise(name, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 0, corner.X + step, corner.Y + step, 0));
+        Ui.Raise(name, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, corner.X, corner.Y, 0));
         Assert.Equal(moved, name.PropertySet.Location);
         Assert.InRange(name.PropertySet.Size.Width, 104, 106);
         Assert.InRange(name.PropertySet.Size.Height, 17, 19);
@@ -153,14 +163,14 @@ public class DesignerTests
         C_DesignerPanel panel = screen.printDesigner.c_DesignerPanel;
         C_DesignerElement name = Element(screen, "Recipient_Field1");
         panel.SelectedControl = name;
-        Raise(name, "OnPreviewKeyDown", new PreviewKeyDownEventArgs(Keys.Right));
-        Raise(name, "OnPreviewKeyDown", new PreviewKeyDownEventArgs(Keys.Shift | Keys.Down));
+        Ui.Raise(name, "OnPreviewKeyDown", new PreviewKeyDownEventArgs(Keys.Right));
+        Ui.Raise(name, "OnPreviewKeyDown", new PreviewKeyDownEventArgs(Keys.Shift | Keys.Down));
         Assert.Equal(new Point(111, 50), name.PropertySet.Location);
         Assert.Equal(new SizeF(95, 9), name.PropertySet.Size);
 
-        Ui.WithModal(() => Raise(name, "OnPreviewKeyDown", new PreviewKeyDownEventArgs(Keys.Delete)));
+        Ui.WithModal(() => Ui.Raise(name, "OnPreviewKeyDown", new PreviewKeyDownEventArgs(Keys.Delete)));
         Assert.Same(panel, name.Parent);
-        Ui.WithModal(() => Raise(name, "OnPreviewKeyDown", new PreviewKeyDownEventArgs(Keys.Delete)), box => box.DialogResult = DialogResult.Yes);
+        Ui.WithModal(() => Ui.Raise(name, "OnPreviewKeyDown", new PreviewKeyDownEventArgs(Keys.Delete)), box => box.DialogResult = DialogResult.Yes);
         Assert.Null(name.Parent);
         Assert.Equal(4, panel.Controls.Count);
         Assert.Null(panel.SelectedControl);

@@ -83,13 +83,8 @@ public class ErrorReportTests : IDisposable
         File.WriteAllText(broken, "<Template><Element>");
         try
         {
-            Program.Start();
-            Program.FormMain.Show();
-            Ui.Pump(300);
-            FormEnvelope screen = (FormEnvelope)Program.FormMain.panelContent.Controls[0];
-            DataTable templates = (DataTable)screen.listBoxTemplates.DataSource;
-            System.Windows.Forms.Form message = Ui.WithModal(() =>
-                screen.listBoxTemplates.SelectedIndex = templates.Rows.IndexOf(templates.Select("Temp_Name = 'Broken'").Single()));
+            FormEnvelope screen = DesignerTests.OpenEnvelopeScreen();
+            System.Windows.Forms.Form message = Ui.WithModal(() => DesignerTests.SelectTemplate(screen, "Broken"));
             Assert.Equal(System.Windows.Forms.Application.ProductName, message.Text);
             Assert.Empty(screen.printDesigner.c_DesignerPanel.Controls);
         }

@@ -41,10 +41,9 @@ public class LicenceTests
 
     private static void PressKeys(Control form, params Keys[] keys)
     {
-        MethodInfo onKeyDown = typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance);
         foreach (Keys key in keys)
         {
-            onKeyDown.Invoke(form, new object[] { new KeyEventArgs(key) });
+            Ui.Raise(form, "OnKeyDown", new KeyEventArgs(key));
         }
     }
 

@@ -5,6 +5,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
@@ -93,6 +94,14 @@ public static class Ui
             timer.Stop();
         }
         return opened;
+    }
+
+    /// <summary>
+    /// Calls the control's protected On... method, as the framework does for that event.
+    /// </summary>
+    public static void Raise(Control control, string method, EventArgs e)
+    {
+        typeof(Control).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { e });
     }
 
     /// <summary>
