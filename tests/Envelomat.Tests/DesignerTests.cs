@@ -162,11 +162,14 @@ public class DesignerTests
         FormEnvelope screen = OpenSample();
         C_DesignerPanel panel = screen.printDesigner.c_DesignerPanel;
         C_DesignerElement name = Element(screen, "Recipient_Field1");
+        Point[] others = panel.Controls.Cast<C_DesignerElement>().Where(e => e != name).Select(e => e.PropertySet.Location).ToArray();
         panel.SelectedControl = name;
-        Ui.Raise(name, "OnPreviewKeyDown", new PreviewKeyDownEventArgs(Keys.Right));
-        Ui.Raise(name, "OnPreviewKeyDown", new PreviewKeyDownEventArgs(Keys.Shift | Keys.Down));
-        Assert.Equal(new Point(111, 50), name.PropertySet.Location);
+        Cursor.Position = name.PointToScreen(new Point(name.Width / 2, name.Height / 2));
+        Ui.RunWhile("key --delay 100 Right Right shift+Down");
+        Assert.Equal(new Point(112, 50), name.PropertySet.Location);
         Assert.Equal(new SizeF(95, 9), name.PropertySet.Size);
+        Assert.Equal(others, panel.Controls.Cast<C_DesignerElement>().Where(e => e != name).Select(e => e.PropertySet.Location));
+        Assert.True(name.Focused);
 
         Ui.WithModal(() => Ui.Raise(name, "OnPreviewKeyDown", new PreviewKeyDownEventArgs(Keys.Delete)));
         Assert.Same(panel, name.Parent);

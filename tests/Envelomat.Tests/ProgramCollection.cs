@@ -105,6 +105,32 @@ public static class Ui
     }
 
     /// <summary>
+    /// Runs the program's message loop (Application.Run, which gives the controls their
+    /// PreviewKeyDown and dialog keys, unlike DoEvents) while the command's keys or clicks arrive.
+    /// </summary>
+    public static void RunWhile(string xdotool)
+    {
+        ApplicationContext context = new ApplicationContext();
+        System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
+        Process process = null;
+        timer.Tick += (sender, e) =>
+        {
+            if (process == null)
+            {
+                process = Process.Start("xdotool", xdotool);
+            }
+            else if (process.HasExited)
+            {
+                timer.Stop();
+                context.ExitThread();
+            }
+        };
+        timer.Start();
+        Application.Run(context);
+        Pump(100);
+    }
+
+    /// <summary>
     /// Lets the message loop run for the given time.
     /// </summary>
     public static void Pump(int milliseconds)

@@ -321,6 +321,8 @@ namespace Envelomat
             // Delete with Shift or Alt held does not remove the element; after Delete the arrow
             // checks below still run.
             if (!e.Shift && !e.Alt && e.KeyCode == Keys.Delete) Delete();
+            // Arrows are input keys of the element, so the form does not also move the focus on.
+            e.IsInputKey = e.KeyCode == Keys.Up || e.KeyCode == Keys.Down || e.KeyCode == Keys.Left || e.KeyCode == Keys.Right;
             
             // Arrows without Shift move the element one unit through PropertySet, so the change
             // goes through PropertySet rather than straight to the control.
