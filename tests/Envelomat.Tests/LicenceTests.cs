@@ -68,6 +68,11 @@ public class LicenceTests
             Assert.True(activate.Enabled);
             Assert.Equal(key, form.LicenseKey);
 
+            PressKeys(form, Keys.Control | Keys.A, Keys.Control | Keys.I);
+            FormInfo info = Application.OpenForms.OfType<FormInfo>().Single();
+            Assert.Contains(Application.ExecutablePath, info.textBoxMessage.Text);
+            info.Close();
+
             bool? cancelled = null;
             form.OnActivated += (sender, args) => cancelled = args.Cancel;
             Form message = Ui.WithModal(() => activate.PerformClick());

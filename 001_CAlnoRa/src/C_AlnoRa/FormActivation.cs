@@ -264,8 +264,7 @@ namespace C_AlnoRa
                 e.Handled = PasteLicenseKey();
             }
             // Two-key chords keep the previous key in lastKey (Ctrl) and _lastKeyCtrlAlt
-            // (Ctrl+Alt). A Ctrl press without Alt clears both, so a sequence only matches while
-            // Alt is held as well.
+            // (Ctrl+Alt). A key pressed without Ctrl clears both.
             if (e.Control)
             {
                 if (lastKey == Keys.A && e.KeyCode == Keys.I)
@@ -317,11 +316,11 @@ namespace C_AlnoRa
                     }
                     _lastKeyCtrlAlt = e.KeyCode;
                 }
-                else
-                {
-                    lastKey = Keys.None;
-                    _lastKeyCtrlAlt = Keys.None;
-                }
+            }
+            else
+            {
+                lastKey = Keys.None;
+                _lastKeyCtrlAlt = Keys.None;
             }
         }
 
