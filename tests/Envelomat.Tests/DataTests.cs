@@ -128,10 +128,17 @@ public class DataTests : IDisposable
     [Fact]
     public void FillMDFiltersTheDetailsByTheMasterWhereAndTheirOwnSqlWhere()
     {
+        // The first master is order 2: its line 21 fails the detail's SqlWhere, and its line 20
+        // would show twice in Lines without a primary key if anything else loaded it too.
         C_DataSetMD dataSet = NewDataSet();
-        dataSet.FillMD(_connection, "Select * From Orders where Orders.Note is null order by Orders.Id",
+        dataSet.Tables["Lines"].PrimaryKey = null;
+        dataSet.FillMD(_connection, "Select * From Orders where Orders.Note is null order by Orders.Id desc",
             new List<C_DataSetMD.C_TableDetail> { new C_DataSetMD.C_TableDetail("Lines", "Id", "OrderId", "Lines.Text is not null") });
         Assert.Equal("1 A,2 B", Rows(dataSet.Tables["Orders"], "Name"));
+        Assert.Equal("10 a,20 b", Rows(dataSet.Tables["Lines"], "Text"));
+
+        dataSet.BindingSourceMaster.Position = 1;
+        Assert.False(dataSet.FillDetailsOnPosition);
         Assert.Equal("10 a,20 b", Rows(dataSet.Tables["Lines"], "Text"));
     }
 

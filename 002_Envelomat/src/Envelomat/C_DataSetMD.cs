@@ -227,8 +227,8 @@ namespace Envelomat
         /// <returns></returns>
         public void FillMD(DbConnection dbConnection, string sqlMaster, List<DbParameter> parameters = null)
         {
-            // Fill, reached through the other overload, sets this back to true, so detail loading
-            // on position change is switched on again once the fill is done.
+            // The other overload loads the details itself and leaves their loading on a position
+            // change switched off until a later Fill.
             _fillDetailsOnPosition = false;
             try
             {
@@ -264,7 +264,6 @@ namespace Envelomat
         /// </summary>
         public virtual void FillMD(DbConnection dbConnection, string sqlMaster, List<C_TableDetail> detailTables, List<DbParameter> parameters = null)
         {
-            _fillDetailsOnPosition = false;
             DbTransaction dbTransaction = null;
             try
             {
@@ -302,6 +301,9 @@ namespace Envelomat
                 #endregion
 
                 Fill(dbConnection, sqlMaster, parameters);
+                // Fill has loaded the current master's details; each detail table is cleared and
+                // filled with its own query below, and a position change no longer reloads them.
+                _fillDetailsOnPosition = false;
 
                 foreach (C_TableDetail tableDetail in detailTables)
                 {
@@ -359,6 +361,7 @@ namespace Envelomat
                         // replaced.
                         DbDataAdapter dataAdapter = GetOrCreateDataAdapter(dbConnection, tableDetail.TableNameDetail, dbTransaction);
                         dataAdapter.SelectCommand.CommandText = sql;
+                        this.Tables[tableDetail.TableNameDetail].Clear();
                         dataAdapter.Fill(this.Tables[tableDetail.TableNameDetail]);
                     }
                 }
