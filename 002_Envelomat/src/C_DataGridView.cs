@@ -951,6 +951,8 @@ public class C_DataGridView : DataGridView
     // 
     this.ContextMenuStrip = this.contextMenuStripGrid;
     this.CurrentCellChanged += new EventHandler(this.C_DataGridView_CurrentCellChanged);
+    this.HandleCreated += new EventHandler(this.C_DataGridView_HandleCreated);
+    this.ParentChanged += new EventHandler(this.C_DataGridView_ParentChanged);
     this.contextMenuStripGrid.ResumeLayout(false);
     ((ISupportInitialize)this).EndInit();
     this.ResumeLayout(false);

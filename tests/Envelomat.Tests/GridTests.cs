@@ -5,6 +5,7 @@ using System.Drawing;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using Envelomat;
 using Microsoft.Win32;
 using Xunit;
 
@@ -213,7 +214,9 @@ public class GridTests
         C_Functions.SetUserValue(name, null);
         string company = Application.CompanyName;
         string app = System.IO.Path.GetFileNameWithoutExtension(Assembly.GetEntryAssembly().Location);
-        foreach (string key in new[] { "Software\\" + company + "\\" + app + "\\Settings", "Software\\" + company + "\\" + app, "Software\\" + company })
+        // "Settings\\" as C_Functions names it: Mono keeps a key per spelling, and one left behind
+        // would write into the deleted folder at exit.
+        foreach (string key in new[] { "Software\\" + company + "\\" + app + "\\Settings\\", "Software\\" + company + "\\" + app, "Software\\" + company })
         {
             using (RegistryKey opened = Registry.CurrentUser.OpenSubKey(key))
             {
@@ -227,34 +230,46 @@ public class GridTests
     }
 
     [Fact]
-    public void ALayoutSavedUnderItsSettingsNameComesBackAndResetBringsTheDesignedOneBack()
+    public void ALayoutSavedUnderItsSettingsNameComesBackWhenItsScreenOpensAndResetBringsTheDesignedOneBack()
     {
         const string settingsName = "Envelomat.Tests.GridLayout";
-        using (Form form = new Form { ClientSize = new Size(1200, 300) })
+        try
         {
-            C_DataGridView saved = NewLayoutGrid(form);
-            form.Show();
-            Application.DoEvents();
-            saved.Columns["A"].Width = 60;
-            saved.Columns["B"].Width = 70;
-            saved.Columns["D"].Width = 90;
-            try
+            using (Form form = new Form { ClientSize = new Size(1200, 300) })
             {
+                C_DataGridView saved = NewLayoutGrid(form);
+                form.Show();
+                Application.DoEvents();
+                saved.Columns["A"].Width = 60;
+                saved.Columns["B"].Width = 70;
+                saved.Columns["C"].Width = 80;
+                saved.Columns["D"].Width = 90;
+                saved.Columns["D"].DisplayIndex = 1;
                 saved.SettingsName = settingsName;
                 saved.SaveColumns();
-                C_DataGridView loaded = NewLayoutGrid(form);
-                loaded.SettingsName = settingsName;
-                loaded.LoadColumns();
-                Assert.Equal("A:60 B:70:hidden C:100 D:90", Widths(loaded));
+            }
+            C_DataGridView.C_ListColumns layout = (C_DataGridView.C_ListColumns)C_Serialization.Deserialize(
+                C_Functions.GetUserValueString(settingsName, null), typeof(C_DataGridView.C_ListColumns));
+            string savedOrder = string.Join(",", layout.ListColumns.OrderBy(c => c.DisplayIndex).Select(c => c.ColumnName));
+            Assert.NotEqual("A,B,C,D", savedOrder);
 
-                loaded.ResetColumns();
-                Assert.Equal("A:100 B:100:hidden C:100 D:100", Widths(loaded));
-                Assert.Equal("", C_Functions.GetUserValueString(settingsName, null));
-            }
-            finally
-            {
-                DeleteUserValue(settingsName);
-            }
+            // A screen with a grid of that name, opened as the program opens its screens.
+            DesignerTests.OpenEnvelopeScreen();
+            Form screen = new Form();
+            C_DataGridView loaded = NewLayoutGrid(screen);
+            loaded.SettingsName = settingsName;
+            Assert.Equal(savedOrder, LoadedOrder(loaded, layout, () => C_FormManager.OpenForm(screen)));
+            Assert.Equal("A:60 B:70:hidden C:80 D:90", Widths(loaded));
+
+            loaded.ResetColumns();
+            Assert.Equal("A,B,C,D", string.Join(",", loaded.Columns.Cast<DataGridViewColumn>().OrderBy(c => c.DisplayIndex).Select(c => c.Name)));
+            Assert.Equal("A:100 B:100:hidden C:100 D:100", Widths(loaded));
+            Assert.Equal("", C_Functions.GetUserValueString(settingsName, null));
+            C_FormManager.FormClose();
+        }
+        finally
+        {
+            DeleteUserValue(settingsName);
         }
     }
 }
