@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.IO;
 using System.Data;
 using System.Drawing;
@@ -29,6 +30,8 @@ public static class Global_Fun
         Bitmap b = new Bitmap(size.Y, size.X);
         b.Save(stream, System.Drawing.Imaging.ImageFormat.Bmp);
         stream.Flush();
+        b.Dispose();
+        stream.Position = 0;
 
         // fill the stream with some info, otherwise the Image class won't accept as a valid format
 
@@ -44,12 +47,14 @@ public static class Global_Fun
         {
             Pen p = new Pen(brushs[rand.Next(brushs.Length)], 1.5f);
             g.DrawLine(p, rand.Next(size.Y / 4), rand.Next(size.X), size.Y - rand.Next(size.Y / 4), size.X - rand.Next(size.X));
+            p.Dispose();
         }
         foreach (char c in text)
         {
             Font F = new System.Drawing.Font(fonts[rand.Next(fonts.Length)], size.X * 0.5f, FontStyle.Bold);
             g.DrawString(c.ToString(), F, brushs[rand.Next(brushs.Length)], (float)(1 + point), (float)(rand.Next(size.X / 4) - 4));
             SizeF Si = g.MeasureString(c.ToString(), F);
+            F.Dispose();
             
             point += (int)Si.Width+1;
         }
@@ -57,6 +62,9 @@ public static class Global_Fun
         stream = new MemoryStream();
         img.Save(stream, System.Drawing.Imaging.ImageFormat.Bmp);
         stream.Flush();
+        g.Dispose();
+        img.Dispose();
+        stream.Position = 0;
 
         return Image.FromStream(stream);
     }
@@ -161,7 +169,7 @@ public static class Global_Fun
         int indx1 = text.IndexOf(preFix, stringComparison);
         int indx2 = text.Length;
         if (postFix != null && indx1 >= 0)
-            indx2 = text.IndexOf(postFix, indx1 + preFix.Length + 1, stringComparison);
+            indx2 = text.IndexOf(postFix, indx1 + preFix.Length, stringComparison);
 
 
         if (indx1 >= 0 && indx2 > indx1)
@@ -370,6 +378,7 @@ public static class Global_Fun
             {
                 bool foundStart = false;
                 bool foundOther = false;
+                offset = index + 3;
                 for (int i = index + 3; i < sourceHtml.Length; i++)
                 {
                     char c = sourceHtml[i];
@@ -394,6 +403,10 @@ public static class Global_Fun
 
                 index = sourceHtml.IndexOf("src", offset, StringComparison.InvariantCultureIgnoreCase);
             }
+            // script tags and event handler attributes (onclick= ...) are renamed the same way
+            string secureHtml = Regex.Replace(sourceHtml, @"(?<=</?)script\b|(?<=<[^<>]*\s)on\w+(?=\s*=)", "_$0_", RegexOptions.IgnoreCase);
+            foundUnsecureTag |= secureHtml != sourceHtml;
+            sourceHtml = secureHtml;
         }
 
         return sourceHtml;

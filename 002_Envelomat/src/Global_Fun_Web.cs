@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Text.RegularExpressions;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.Web;
@@ -40,6 +41,8 @@ public static class Global_Fun_Web
         Bitmap bmp = new Bitmap(size.Y, size.X);
         bmp.Save(memStr, System.Drawing.Imaging.ImageFormat.Bmp);
         memStr.Flush();
+        bmp.Dispose();
+        memStr.Position = 0;
 
         Image img = Image.FromStream(memStr);
 
@@ -53,6 +56,7 @@ public static class Global_Fun_Web
         {// generate random strip lines                     
             Pen linePen = new Pen(colors[random.Next(colors.Length)], (float)1.5);
             graph.DrawLine(linePen, random.Next(size.Y / 4), random.Next(size.X), size.Y - random.Next(size.Y / 4), size.X - random.Next(size.X));
+            linePen.Dispose();
         }
 
         foreach (char ch in text)
@@ -65,11 +69,15 @@ public static class Global_Fun_Web
             // get offset for next character
             SizeF chSize = graph.MeasureString(ch.ToString(), font);
             offset += (int)chSize.Width + 1;
+            font.Dispose();
         }
 
         memStr = new MemoryStream();
         img.Save(memStr, System.Drawing.Imaging.ImageFormat.Bmp);
         memStr.Flush();
+        graph.Dispose();
+        img.Dispose();
+        memStr.Position = 0;
 
         return Image.FromStream(memStr);
     }
@@ -206,7 +214,7 @@ public static class Global_Fun_Web
         int posEnd = text.Length;
         if (postFix != null && pos >= 0)
         {
-            posEnd = text.IndexOf(postFix, (pos + preFix.Length + 1), stringComparison);
+            posEnd = text.IndexOf(postFix, (pos + preFix.Length), stringComparison);
         }
         if (pos >= 0 && posEnd > pos)
         {
@@ -481,6 +489,7 @@ public static class Global_Fun_Web
             {
                 bool foundEquals = false;
                 bool foundOtherThanSpaceAndEquals = false;
+                startPos = pos + 3;
                 for (int i = pos + 3; i < sourceHtml.Length; i++)
                 {
                     char ch = sourceHtml[i];
@@ -509,6 +518,10 @@ public static class Global_Fun_Web
                 }
                 pos = sourceHtml.IndexOf("src", startPos, StringComparison.InvariantCultureIgnoreCase);
             }
+            // script tags and event handler attributes (onclick= ...) are renamed the same way
+            string secureHtml = Regex.Replace(sourceHtml, @"(?<=</?)script\b|(?<=<[^<>]*\s)on\w+(?=\s*=)", "_$0_", RegexOptions.IgnoreCase);
+            foundUnsecureTag |= secureHtml != sourceHtml;
+            sourceHtml = secureHtml;
         }
         return sourceHtml;
     }

@@ -14,7 +14,7 @@ namespace FastReport
     /// <summary>
     /// A report: its pages, the data registered by name and its descriptive data.
     /// </summary>
-    public class Report
+    public class Report : System.ComponentModel.Component
     {
         private readonly List<KeyValuePair<string, object>> _dataSources = new List<KeyValuePair<string, object>>();
 

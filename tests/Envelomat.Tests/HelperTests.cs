@@ -9,6 +9,7 @@ using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using Envelomat;
 using Xunit;
@@ -36,6 +37,10 @@ public class HelperTests
         Assert.Equal(8, position);
         Assert.Equal("value", Global_Fun.Hodnota("key=value", "key=", null, StringComparison.Ordinal));
         Assert.Null(Global_Fun_Web.Hodnota("key=value", "other=", null, StringComparison.Ordinal));
+        Assert.Equal("", Global_Fun.Hodnota("x<b></b>y", "<b>", "</b>", StringComparison.Ordinal));
+        Assert.Equal("", Global_Fun_Web.Hodnota("x<b></b>y", "<b>", "</b>", StringComparison.Ordinal));
+        Assert.Null(Global_Fun.Hodnota("x<b>", "<b>", "</b>", StringComparison.Ordinal));
+        Assert.Null(Global_Fun_Web.Hodnota("x<b>", "<b>", "</b>", StringComparison.Ordinal));
         Assert.Equal("bc", Global_Fun.SubString("abc", 1, 10));
         Assert.Equal("bc", Global_Fun_Web.SubString("abcdef", 1, 2));
         Assert.Equal("&lt;a href=&quot;x&quot;&gt;&amp;&lt;/a&gt;", Global_Fun.HtmlXmlEncode("<a href=\"x\">&</a>"));
@@ -44,6 +49,14 @@ public class HelperTests
         Assert.Equal("<img _src_ = 'x'> source", Global_Fun.GetSecureHtml("<img src = 'x'> source", out unsecure));
         Assert.True(unsecure);
         Assert.Equal("<img _src_='x'>", Global_Fun_Web.GetSecureHtml("<img src='x'>", out unsecure));
+        // a text ending in "src" is searched to its end; script tags and event handlers are renamed like src
+        string html = "<p onclick='go()'>a</p><script>b</script> src", secured = null;
+        Assert.True(Task.Run(() => secured = Global_Fun.GetSecureHtml(html, out unsecure)).Wait(5000));
+        Assert.Equal("<p _onclick_='go()'>a</p><_script_>b</_script_> src", secured);
+        Assert.True(unsecure);
+        Assert.True(Task.Run(() => secured = Global_Fun_Web.GetSecureHtml(html, out unsecure)).Wait(5000));
+        Assert.Equal("<p _onclick_='go()'>a</p><_script_>b</_script_> src", secured);
+        Assert.True(unsecure);
         Assert.Equal("Grüße", Global_Fun.Convert("Grüße", Encoding.UTF8, Encoding.Unicode));
         Assert.Equal("Grüße", Global_Fun_Web.Convert("Grüße", Encoding.UTF8, Encoding.Unicode));
     }

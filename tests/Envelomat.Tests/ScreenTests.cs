@@ -57,6 +57,8 @@ public class ScreenTests
         Assert.Equal(new Form[] { second, envelope }, C_FormManager.FormStack.ToArray());
         Assert.Equal("Envelope • Second", C_FormManager.GetPath(0));
         Assert.Equal("Envelope • Second", Program.FormMain.labelPath.Text);
+        Assert.Equal("Envelope", C_FormManager.GetPath(1));
+        Assert.Same(envelope, C_FormManager.GetTopForm());
 
         ((C_Form)second).FormClose();
         Assert.True(second.IsDisposed);

@@ -62,10 +62,6 @@ namespace C_AlnoRa
         {
             InitializeComponent();
 
-            // Init reads only its parameter, so the field is set here for the key handlers and the
-            // info link; calling Init directly on a default-constructed form leaves _statValue
-            // unchanged.
-            _statValue = statValue;
             Init(statValue, showTime, applicationName);
         }
 
@@ -77,6 +73,8 @@ namespace C_AlnoRa
         /// <param name="applicationName"></param>
         public void Init(TStatValue statValue, int showTime, string applicationName)
         {
+            // The field serves the key handlers and the info link.
+            _statValue = statValue;
             if (showTime > 0)
             {
                 if (_backgroundWorker == null)
@@ -345,6 +343,7 @@ namespace C_AlnoRa
                 if (showTime == 0)
                 {
                     ret = formAbout.ShowDialog();
+                    formAbout.Dispose();
                 }
                 else
                 {
@@ -632,7 +631,8 @@ namespace C_AlnoRa
             string[] values = valueNames.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
 
             string ret = string.Empty;
-            foreach (System.Management.ManagementObject item in query.Get())
+            System.Management.ManagementObjectCollection items = query.Get();
+            foreach (System.Management.ManagementObject item in items)
             {
                 if (item.Properties != null)
                 {
@@ -666,7 +666,10 @@ namespace C_AlnoRa
                         ret += "\r\n";
                     }
                 }
+                item.Dispose();
             }
+            items.Dispose();
+            query.Dispose();
             return ret;
         }
 

@@ -134,15 +134,15 @@ namespace Envelomat
                              break;
                      }
                   }
-                    // no other C_CheckRow found -> set focus to next control of C_AddressBox
-                    if (!isFocused)
-                    {
-                        // Runs while no active row has been found yet. Focus then goes to the
-                        // address box's NextControl if one is set.
-                        C_AddressBox actControl = this.Parent as C_AddressBox;
-                        if (actControl != null && actControl.NextControl!=null)
-                            actControl.NextControl.Focus();
-                    }
+                }
+                // no other C_CheckRow found -> set focus to next control of C_AddressBox
+                if (!isFocused)
+                {
+                    // Runs when no active row was found. Focus then goes to the address box's
+                    // NextControl if one is set.
+                    C_AddressBox actControl = this.Parent as C_AddressBox;
+                    if (actControl != null && actControl.NextControl!=null)
+                        actControl.NextControl.Focus();
                 }
 
                 // supresses the character "tab", "return", "down" typed
@@ -405,7 +405,7 @@ namespace Envelomat
                                 // A value without a separator goes into this row at the caret,
                                 // replacing any selection.
                                 actRow.textBoxRow.SelectedText = line;                   // insert text at current position in paste-target-textbox
-                                actRow.textBoxRow.SelectionStart = 0;                    // select the inserted text
+                                actRow.textBoxRow.SelectionStart -= line.Length;         // select the inserted text
                                 actRow.textBoxRow.SelectionLength = line.Length;
                             }
                             catch { }

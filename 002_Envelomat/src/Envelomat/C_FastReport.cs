@@ -188,6 +188,7 @@ namespace Envelomat
                 {
                     report.Print();
                 }
+                report.Dispose();
             }
             catch (Exception ex)
             {

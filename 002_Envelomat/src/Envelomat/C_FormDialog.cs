@@ -19,6 +19,7 @@ namespace Envelomat
                 if (Envelomat.Program.FormMain != null)
                 {
                     Program.FormMain.SizeChanged += new EventHandler(FormMain_SizeChanged);
+                    Disposed += (sender, e) => Program.FormMain.SizeChanged -= FormMain_SizeChanged;
                 }
                 FormMain_SizeChanged(this, new EventArgs());
                 

@@ -7,8 +7,8 @@ namespace Envelomat
     public partial class C_FormDialogEmpty : C_Form
     {
         /// <summary>
-        /// Registers on the main window's resize so the maximized area follows the content panel,
-        /// then applies it once immediately.
+        /// Registers on the main window's resize, until the dialog is disposed, so the maximized area
+        /// follows the content panel, then applies it once immediately.
         /// </summary>
         public C_FormDialogEmpty()
         {
@@ -19,6 +19,7 @@ namespace Envelomat
                 if (Envelomat.Program.FormMain != null)
                 {
                     Program.FormMain.SizeChanged += new EventHandler(FormMain_SizeChanged);
+                    Disposed += (sender, e) => Program.FormMain.SizeChanged -= FormMain_SizeChanged;
                 }
                 FormMain_SizeChanged(this, new EventArgs());
                 

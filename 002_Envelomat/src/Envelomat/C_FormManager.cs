@@ -97,11 +97,14 @@ namespace Envelomat
                 }
                 try
                 {
-                    // A creation failure leaves form null, and then nothing is opened and null is
-                    // returned.
+                    // A creation failure is shown and leaves form null; then the screen below is
+                    // shown again and null is returned.
                     form = C_FormManager.GetInstance<Form>(formType);
                 }
-                catch { }
+                catch (Exception ex)
+                {
+                    C_Exception.ShowException(ex, true);
+                }
             }
             finally 
             { 
@@ -117,6 +120,10 @@ namespace Envelomat
             {
                 OpenForm(form, colorLineForeColor, colorLineBackColor, true);
             }
+            else if (_formStack.Count > 0)
+            {
+                FormShow(_formStack.Peek());
+            }
             return form;
         }
         /// <summary>
@@ -127,11 +134,11 @@ namespace Envelomat
             Form form = null;
             try
             {
-                // ElementAt(0) is the top of the stack, so the default index Count - 2 is the form
-                // just below the current one.
+                // ElementAt(0) is the top of the stack, so the default index 1 is the form just
+                // below the current one.
                 if (index == int.MinValue)
                 {
-                    index = _formStack.Count - 2;
+                    index = 1;
                 }
                 if (index >= 0 && index < _formStack.Count)
                 {
@@ -225,7 +232,7 @@ namespace Envelomat
             char pathSeparator = '•';
             try
             {
-                for (int i = _formStack.Count - 1 - levelFrom; i >= 0; i--)
+                for (int i = _formStack.Count - 1; i >= levelFrom; i--)
                 {
                     value += string.Format(" {0} {1}", pathSeparator, _formStack.ElementAt(i).Text);
                 }

@@ -58,6 +58,7 @@ namespace Envelomat
 				if (showTime == 0)
 				{
 					result = formAbout.ShowDialog();
+					formAbout.Dispose();
 				}
 				else
 				{

@@ -50,18 +50,16 @@ namespace ZenvoLix
                 // connection string.
                 if (_connectionString != null)
                 {
-                    // The test is "> 0", not ">= 0", so a string that starts with this key is not
-                    // recognised and stays Access.
-                    if(_connectionString.IndexOf("Extended Properties=Paradox", StringComparison.CurrentCultureIgnoreCase) > 0)
+                    if(_connectionString.IndexOf("Extended Properties=Paradox", StringComparison.CurrentCultureIgnoreCase) >= 0)
                         _dbType = DbTypeEnum.Paradox;
                     // Checked after Paradox, so a string holding both keys ends up as Dbf.
-                    if(_connectionString.IndexOf("Extended Properties=DBASE", StringComparison.CurrentCultureIgnoreCase) > 0)
+                    if(_connectionString.IndexOf("Extended Properties=DBASE", StringComparison.CurrentCultureIgnoreCase) >= 0)
                         _dbType = DbTypeEnum.Dbf;
                 }
                 //
                 System.Windows.Forms.Application.DoEvents();
-                // The connection is rebuilt each time the string is set, and the old DbConnection
-                // object is replaced without being closed here.
+                // The connection is rebuilt each time the string is set; the old one is disposed.
+                if (_dbConnection != null) _dbConnection.Dispose();
                 _dbConnection = CreateDbConnection();
                 System.Windows.Forms.Application.DoEvents();
             }
@@ -90,6 +88,7 @@ namespace ZenvoLix
                     _connectionString = string.Format(_connectionStringAccess, dataPath);
                     break;
             }
+            if (_dbConnection != null) _dbConnection.Dispose();
             _dbConnection = CreateDbConnection();
             return _connectionString;
         }
