@@ -84,8 +84,9 @@ public class C_Functions
 			control.Top = y;
 
 			int width = 0;
-			int.TryParse(Convert.ToString(rk.GetValue("Width")), out width);
-			control.Width = width;
+			// A missing Width keeps the control's own width.
+			if (int.TryParse(Convert.ToString(rk.GetValue("Width")), out width))
+				control.Width = width;
 
 			int height = 0;
 			// A missing Height defaults to the screen height minus 40 pixels, for example 1040 on
@@ -254,6 +255,7 @@ public class C_Functions
 				rkApp.DeleteValue(valueName);
 			else
 				rkApp.SetValue(valueName, value);
+			rkApp.Close();
 		}
 		catch (Exception e)
 		{
@@ -276,6 +278,7 @@ public class C_Functions
 				rkApp.SetValue(valueName, value);
 			else
 				rkApp.DeleteValue(valueName);
+			rkApp.Close();
 		}
 		catch (Exception e)
 		{
@@ -318,7 +321,10 @@ public class C_Functions
 			string appName = GetAppName();
 			RegistryKey rkApp = Registry.LocalMachine.OpenSubKey("Software\\" + _companyName + "\\" + appName + "\\Settings\\");
 			if (rkApp != null)
+			{
 				value = rkApp.GetValue(valueName, defaultValue);
+				rkApp.Close();
+			}
 			else
 				value = defaultValue;
 		}
@@ -417,7 +423,10 @@ public class C_Functions
 			string appName = GetAppName();
 			RegistryKey rkApp = Registry.CurrentUser.OpenSubKey("Software\\" + _companyName + "\\" + appName + "\\Settings\\");
 			if (rkApp != null)
+			{
 				value = rkApp.GetValue(valueName, defaultValue);
+				rkApp.Close();
+			}
 			else
 				value = defaultValue;
 		}
@@ -446,6 +455,7 @@ public class C_Functions
 				valueToStore = String.Join(separator, value);
 			// A null array stores null in place of a joined string.
 			rkApp.SetValue(valueName, valueToStore);
+			rkApp.Close();
 		}
 		catch (Exception e)
 		{

@@ -77,6 +77,33 @@ public class ErrorReportTests : IDisposable
     }
 
     [Fact]
+    public void ASenderRunningPastMidnightCountsTheNewDayFromOne()
+    {
+        string zone = Environment.GetEnvironmentVariable("TZ");
+        try
+        {
+            // Mono takes the local time from TZ: UTC-12 to UTC+14 moves the clock past midnight.
+            SetTimeZone("Etc/GMT+12");
+            C_ExceptionSender.SetUserValue("ExLog", DateTime.Now.ToString("yyMMdd") + ",5");
+            C_ExceptionSender sender = NewSender();
+            SetTimeZone("Etc/GMT-14");
+            Assert.True(sender.Send(new Exception("After midnight")));
+            sender.WaitToSent();
+            Assert.Equal(DateTime.Now.ToString("yyMMdd") + ",1", C_ExceptionSender.GetUserValueString("ExLog", null));
+        }
+        finally
+        {
+            SetTimeZone(zone);
+        }
+    }
+
+    private static void SetTimeZone(string zone)
+    {
+        Environment.SetEnvironmentVariable("TZ", zone);
+        TimeZoneInfo.ClearCachedData();
+    }
+
+    [Fact]
     public void AnUnreadableTemplateIsShownToTheUser()
     {
         string broken = Path.Combine(C_DataContainer.TemplatesPath, "U__Broken~~100x50.XML");

@@ -114,10 +114,10 @@ public class SettingsTests
             Assert.Null(C_Functions.LoadControlPosition(loaded));
             Assert.Equal(saved.Bounds, loaded.Bounds);
 
-            // Nothing stored: at the right screen edge, at the top, no width, screen height less 40.
+            // Nothing stored: at the right screen edge, at the top, its own width, screen height less 40.
             Panel fresh = new Panel { Name = "H10Fresh", Width = 50 };
             Assert.Null(C_Functions.LoadControlPosition(fresh));
-            Assert.Equal(new Rectangle(screen.Width - 50, 0, 0, screen.Height - 40), fresh.Bounds);
+            Assert.Equal(new Rectangle(screen.Width - 50, 0, 50, screen.Height - 40), fresh.Bounds);
         }
         finally
         {

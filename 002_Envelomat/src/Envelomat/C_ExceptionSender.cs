@@ -208,7 +208,7 @@ namespace Envelomat
                   _counter++;
                   // The counter is persisted after each success, for example "240105,4", so the
                   // daily limit holds across restarts.
-                  SetUserValue("ExLog", string.Format("{0},{1}", DateTime.Now.Date.ToString("yyMMdd"), _counter));
+                  SetUserValue("ExLog", string.Format("{0},{1}", _lastDate.ToString("yyMMdd"), _counter));
                }
             }
             catch { }
@@ -262,8 +262,8 @@ namespace Envelomat
          return Send(_messageSource, exception, data);
       }
       /// <summary>
-      /// Returns true whenever today's count is below six, even if the queue already holds six
-      /// items and this report is dropped.
+      /// Returns true whenever today's count is below six, even if the reports sent and queued
+      /// already make six and this report is dropped. A new day starts the count again at 0.
       /// </summary>
       public bool Send(string messageSource, Exception exception, string data = null)
       {
@@ -271,9 +271,14 @@ namespace Envelomat
          bool result = false;
          try
          {
+            if (_lastDate.Date != DateTime.Now.Date)
+            {
+               _lastDate = DateTime.Now.Date;
+               _counter = 0;
+            }
             if (_counter < 6)
             {
-               if (_queue.Count < 6)
+               if (_counter + _queue.Count < 6)
                {
                   try
                   {
@@ -446,6 +451,7 @@ namespace Envelomat
             if (key != null)
             {
                result = key.GetValue(valueName, defaultValue);
+               key.Close();
             }
             else
             {
@@ -480,6 +486,7 @@ namespace Envelomat
             {
                key.DeleteValue(valueName);
             }
+            key.Close();
 
          }
          catch (Exception exception)
