@@ -330,10 +330,11 @@ public class C_DataGridView : DataGridView
 
     set
     {
+      object previous = _dataSourceFull;
       _dataSourceFull = value;
       try
       {
-        if (_dataSourceFull == null)
+        if (_dataSourceFull == null || _dataSourceFull != previous)
           Reset();
         ShowPage();
         if (OnRecordCountChanged != null)
@@ -546,8 +547,9 @@ public class C_DataGridView : DataGridView
         }
       }
     }
-    catch
+    catch (Exception ex)
     {
+      C_Exception.ShowException(ex, true);
     }
     finally
     {
@@ -575,6 +577,7 @@ public class C_DataGridView : DataGridView
           }
           catch
           {
+            equal = false;
           }
         }
         if (equal)
@@ -590,8 +593,8 @@ public class C_DataGridView : DataGridView
   }
 
   /// <summary>
-  /// Without an OnGetRecordCount handler the count falls back to the table count field, which
-  /// starts at -1 and is only set at its declaration.
+  /// Without an OnGetRecordCount handler the count falls back to the rows of the bound table, or
+  /// to the table count field, which starts at -1 and is only set at its declaration.
   /// </summary>
   public void RecordCountDetection()
   {
@@ -602,7 +605,7 @@ public class C_DataGridView : DataGridView
       _recordCount = args.RecordCount;
     }
     else
-      _recordCount = _recordCountTable;
+      _recordCount = _tableCache != null ? _tableCache.Rows.Count : _recordCountTable;
 
     if (OnRecordCountChanged != null)
       OnRecordCountChanged(this, new EventArgs());
@@ -713,6 +716,7 @@ public class C_DataGridView : DataGridView
 
   protected override void OnCellPainting(DataGridViewCellPaintingEventArgs e)
   {
+    base.OnCellPainting(e);
     try
     {
       if (_settingsImage != null)

@@ -80,6 +80,25 @@ public class GridTests
     }
 
     [Fact]
+    public void WithoutARecordCountHandlerTheTableGivesTheCountAndANewSourceReplacesTheOld()
+    {
+        using (Form form = new Form { ClientSize = new Size(400, 300) })
+        {
+            C_DataGridView grid = NewGrid(form);
+            form.Show();
+            grid.BindDataSource(new BindingSource(NewDataSet(0, 100).Tables["T"], null));
+            grid.IndexStart = 30;
+            Assert.Equal(100, grid.RecordCount);
+            Assert.Equal(Range(30, 9), ShownIds(grid));
+
+            // 20 rows: the page starting at 30 is clamped to 20 - 9 = 11.
+            grid.DataSourceFull = new BindingSource(NewDataSet(200, 20).Tables["T"], null);
+            Assert.Equal(20, grid.RecordCount);
+            Assert.Equal(Range(211, 9), ShownIds(grid));
+        }
+    }
+
+    [Fact]
     public void PagesBeyondTheDataSetComeFromOnLoadCacheInAWindowAroundThePage()
     {
         List<TEventCacheCopy> requests = new List<TEventCacheCopy>();
@@ -134,6 +153,26 @@ public class GridTests
 
             grid.IndexStart = 30;
             Assert.Equal(new[] { 30, 31, 33, 34, 35, 36, 37, 38 }, ShownIds(grid));
+
+            // The next deletion passes the row deleted before on its way through the cache.
+            grid.BindingSourceSelectedPart.RemoveAt(2);
+            Assert.Equal(DataRowState.Deleted, dataSet.Tables["T"].Rows[33].RowState);
+        }
+    }
+
+    [Fact]
+    public void AFormSubscribedToCellPaintingIsCalledWhenTheGridPaints()
+    {
+        using (Form form = new Form { ClientSize = new Size(400, 300) })
+        {
+            C_DataGridView grid = NewGrid(form);
+            grid.DataMember = "T";
+            int painted = 0;
+            grid.CellPainting += (sender, e) => painted++;
+            form.Show();
+            grid.BindDataSource(NewDataSet(0, 100));
+            grid.Refresh();
+            Assert.NotEqual(0, painted);
         }
     }
 

@@ -49,6 +49,20 @@ public class ListTabTests
             Assert.Equal(new[] { "A", "C" }, PageNames(tabs));
             tabs.ShowTabPage(b);
             Assert.Equal(new[] { "A", "B", "C" }, PageNames(tabs));
+
+            // Shown again while pages before them are still hidden (an index past the last page
+            // throws in .NET; Mono 6.8 adds the page at the end).
+            TabPage a = tabs.TabPages["A"];
+            TabPage c = tabs.TabPages["C"];
+            tabs.HideTabPage(b);
+            tabs.HideTabPage(c);
+            tabs.ShowTabPage(c);
+            Assert.Equal(new[] { "A", "C" }, PageNames(tabs));
+            tabs.HideTabPage(a);
+            tabs.ShowTabPage(b);
+            Assert.Equal(new[] { "B", "C" }, PageNames(tabs));
+            tabs.ShowTabPage(a);
+            Assert.Equal(new[] { "A", "B", "C" }, PageNames(tabs));
         }
     }
 
@@ -66,6 +80,24 @@ public class ListTabTests
             tabs.HideTabPage(a);
             tabs.ShowTabPage(a);
             Assert.Equal(new[] { "B", "C", "A" }, PageNames(tabs));
+        }
+    }
+
+    [Fact]
+    public void TheOrderIndexIsTheSelectedPagesAfterEarlierPagesAreHidden()
+    {
+        using (Form form = new Form())
+        {
+            C_TabControl tabs = NewTabs(form, "A", "B", "C");
+            tabs.HideTabPage(tabs.TabPages["A"]);
+            Assert.Equal("B", tabs.SelectedTab.Name);
+            Assert.Equal(1, tabs.OrderIndexOfSelectedPage);
+
+            tabs.OrderIndexOfSelectedPage = 2;
+            TabPage b = tabs.TabPages["B"];
+            tabs.HideTabPage(b);
+            tabs.ShowTabPage(b);
+            Assert.Equal(new[] { "C", "B" }, PageNames(tabs));
         }
     }
 

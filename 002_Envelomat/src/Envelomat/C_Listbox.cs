@@ -129,8 +129,14 @@ namespace Envelomat
                 // The base drawing runs first and is then painted over entirely by the rectangle
                 // and text below.
                 base.OnDrawItem(e);
-                e.Graphics.FillRectangle(new SolidBrush(backColor), r);
-                e.Graphics.DrawString(s, e.Font, new SolidBrush(foreColor), r, StringFormat.GenericDefault);
+                using (SolidBrush backBrush = new SolidBrush(backColor))
+                {
+                    e.Graphics.FillRectangle(backBrush, r);
+                }
+                using (SolidBrush foreBrush = new SolidBrush(foreColor))
+                {
+                    e.Graphics.DrawString(s, e.Font, foreBrush, r, StringFormat.GenericDefault);
+                }
                 e.DrawFocusRectangle();
             }
             catch { }

@@ -11,8 +11,8 @@ namespace Envelomat
     public class C_TabPage
     {
         /// <summary>
-        /// orderIndex is the position the page had when added. ShowTabPage re-inserts the page at
-        /// that position.
+        /// orderIndex is the position the page had when added. ShowTabPage re-inserts the page in
+        /// that order among the pages still shown.
         /// </summary>
         public C_TabPage(int orderIndex, System.Windows.Forms.TabPage tabPage)
 		{
@@ -146,7 +146,7 @@ namespace Envelomat
             set
             {
                 _borderSize = value;
-                this.Update();
+                this.Invalidate();
             }
         }
 
@@ -156,14 +156,14 @@ namespace Envelomat
             get
             {
                 if(SelectedIndex >= 0 & _pageControls.Count > SelectedIndex)
-                    return  ((C_TabPage)_pageControls[(int)SelectedIndex]).OrderIndex;
+                    return  ((C_TabPage)_pageControls[SelectedTab]).OrderIndex;
                 else
                     return -1;
             }
             set
             {
                 if(SelectedIndex >= 0 & _pageControls.Count > SelectedIndex)
-                    ((C_TabPage)_pageControls[(int)SelectedIndex]).OrderIndex = value;
+                    ((C_TabPage)_pageControls[SelectedTab]).OrderIndex = value;
             }
         }
 
@@ -180,9 +180,15 @@ namespace Envelomat
         public void ShowTabPage(System.Windows.Forms.TabPage tabPage) 
         {
             // _pageControls keeps removed pages, so this works only for pages that were once
-            // added. Inserting at OrderIndex can throw if fewer pages are shown than that index.
+            // added. The page goes in after the shown pages whose OrderIndex is not higher.
             if(_pageControls.Contains(tabPage)) 
-                TabPages.Insert(((C_TabPage)_pageControls[(System.Windows.Forms.TabPage)tabPage]).OrderIndex, tabPage);
+            {
+                int index = 0;
+                foreach(System.Windows.Forms.TabPage page in TabPages)
+                    if(((C_TabPage)_pageControls[page]).OrderIndex <= ((C_TabPage)_pageControls[tabPage]).OrderIndex)
+                        index += 1;
+                TabPages.Insert(index, tabPage);
+            }
         }
 
         #endregion
