@@ -119,7 +119,9 @@ namespace Envelomat
                         // The bitmap is rebuilt from PropertySet.Image rather than from the
                         // current Image, so repeated resizes do not blur a stretched copy.
                         System.Drawing.Bitmap result = new System.Drawing.Bitmap(this._propertySet.Image, this.Size);
+                        System.Drawing.Image previous = this.Image;
                         this.Image = result;
+                        previous.Dispose();
                         Invalidate();
                     }
                 }
@@ -216,7 +218,7 @@ namespace Envelomat
             Control panel = (Control)sender;
             try
             {
-                Pen p1 = new Pen(Color.DimGray, 1);
+                Pen p1 = Pens.DimGray;
                 // One pixel is taken off so the right and bottom edges of the frame stay inside
                 // the client area.
                 Rectangle outterRect = new Rectangle(new Point(0, 0), new Size(Width - 1, Height - 1));

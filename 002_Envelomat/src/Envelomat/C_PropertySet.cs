@@ -85,7 +85,6 @@ namespace Envelomat
                     {
                         MemoryStream ms = new MemoryStream(value);
                         this.Image = Image.FromStream(ms);
-                        ms.Close();
                     }
                     catch { }
                 }
@@ -162,7 +161,6 @@ namespace Envelomat
                         byte[] imgarr = Convert.FromBase64String(value);
                         MemoryStream ms = new MemoryStream(imgarr);
                         this.Image = Image.FromStream(ms);
-                        ms.Close();
                     }
                     catch { }
                 }

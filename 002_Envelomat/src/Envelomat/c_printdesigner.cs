@@ -19,6 +19,7 @@ namespace Envelomat
 
                 dpiX = obj.DpiX;
                 dpiY = obj.DpiY;
+                obj.Dispose();
             }
             catch (Exception ex)
             {
@@ -150,6 +151,7 @@ namespace Envelomat
                 numericUpDownTop.Value = 0;
                 numericUpDownBottom.Value = 0;
                 panelEnvelopeBorderMain.Visible = false;
+                _enableSelectUnit = true;
                 C_Exception.ExceptionSave(ex);
             }
 
@@ -281,7 +283,7 @@ namespace Envelomat
                 }
                 else
                 {
-                    panelDesignerMain.Height = size.Height;
+                    panelDesignerMain.Height = size.Height + labelTitle.Height;
                     panelDesignerMain.Width = (int)Math.Round((decimal)size.Height * num);
                 }
 
