@@ -79,8 +79,14 @@ namespace Envelomat
 				// The base draws first, and the custom background and text are then painted over
 				// it.
 				base.OnDrawItem(e);
-				e.Graphics.FillRectangle(new SolidBrush(cb), rectangle);
-				e.Graphics.DrawString(txt, e.Font, new SolidBrush(cf), rectangle, StringFormat.GenericDefault);
+				using (SolidBrush backBrush = new SolidBrush(cb))
+				{
+					e.Graphics.FillRectangle(backBrush, rectangle);
+				}
+				using (SolidBrush foreBrush = new SolidBrush(cf))
+				{
+					e.Graphics.DrawString(txt, e.Font, foreBrush, rectangle, StringFormat.GenericDefault);
+				}
 
 				e.DrawFocusRectangle();
 			}
