@@ -103,6 +103,7 @@ public class DataTests : IDisposable
         lines.Rows.Find(21L).Delete();
         lines.Rows.Add(50L, 5L, "e");
         Assert.Equal(6, dataSet.Update(_connection));
+        Assert.Equal(0, dataSet.Update(_connection));
 
         dataSet.ReloadData();
         Assert.Equal("1 A2,2 B,3 C,5 E", Rows(orders, "Name"));
@@ -120,9 +121,11 @@ public class DataTests : IDisposable
         dataSet.BindingSourceMaster.Position = 1;
         Assert.Equal("20 b", Rows(dataSet.Tables["Lines"], "Text"));
 
+        // A cancelled select leaves the lines as they are, with their unsaved change.
+        dataSet.Tables["Lines"].Rows.Find(20L)["Text"] = "b2";
         cancel = true;
         dataSet.BindingSourceMaster.Position = 2;
-        Assert.Equal("20 b", Rows(dataSet.Tables["Lines"], "Text"));
+        Assert.Equal("20 b2", Rows(dataSet.Tables["Lines"], "Text"));
     }
 
     [Fact]
@@ -132,8 +135,9 @@ public class DataTests : IDisposable
         // would show twice in Lines without a primary key if anything else loaded it too.
         C_DataSetMD dataSet = NewDataSet();
         dataSet.Tables["Lines"].PrimaryKey = null;
-        dataSet.FillMD(_connection, "Select * From Orders where Orders.Note is null order by Orders.Id desc",
-            new List<C_DataSetMD.C_TableDetail> { new C_DataSetMD.C_TableDetail("Lines", "Id", "OrderId", "Lines.Text is not null") });
+        dataSet.FillMD(_connection, "Select * From Orders where Orders.Id < @id order by Orders.Id desc",
+            new List<C_DataSetMD.C_TableDetail> { new C_DataSetMD.C_TableDetail("Lines", "Id", "OrderId", "Lines.Text is not null") },
+            new List<DbParameter> { new SqliteParameter("@id", 3) });
         Assert.Equal("1 A,2 B", Rows(dataSet.Tables["Orders"], "Name"));
         Assert.Equal("10 a,20 b", Rows(dataSet.Tables["Lines"], "Text"));
 
@@ -145,10 +149,36 @@ public class DataTests : IDisposable
     [Fact]
     public void FillMDWithoutWhereLoadsAllDetailsAlsoWhenTheDetailHasAColumnNamedLikeTheMasterField()
     {
-        // Lines has an Id column, as the master field Orders.Id.
+        // Lines has an Id column, as the master field Orders.Id, and the master query returns all columns.
         C_DataSetMD dataSet = NewDataSet();
-        dataSet.FillMD(_connection, "Select Id From Orders");
+        dataSet.FillMD(_connection, "Select * From Orders");
         Assert.Equal("10 1,20 2,21 2,30 3", Rows(dataSet.Tables["Lines"], "OrderId"));
+    }
+
+    [Fact]
+    public void FillMDWithAThreeLevelChainJoinsOnlyTheMastersOwnDetailsToIt()
+    {
+        // Part 1 hangs on line 1, which is not loaded; joined to the orders by its LineId it would
+        // come with order 1.
+        Execute("Create Table Parts (Id Integer Primary Key, LineId Integer)");
+        Execute("Insert Into Parts Values (1, 1)");
+        C_DataSetMD dataSet = NewDataSet();
+        DataTable parts = dataSet.Tables.Add("Parts");
+        parts.Columns.Add("Id", typeof(long));
+        parts.Columns.Add("LineId", typeof(long));
+        dataSet.Relations.Add(dataSet.Tables["Lines"].Columns["Id"], parts.Columns["LineId"]);
+        dataSet.FillMD(_connection, "Select * From Orders where Orders.Note is null");
+        Assert.Equal("1 A,2 B", Rows(dataSet.Tables["Orders"], "Name"));
+        Assert.Equal("10 a,20 b,21 ", Rows(dataSet.Tables["Lines"], "Text"));
+        Assert.Equal(0, parts.Rows.Count);
+    }
+
+    [Fact]
+    public void FillWithoutMasterRowsLeavesAnEmptyMaster()
+    {
+        C_DataSetMD dataSet = NewDataSet();
+        dataSet.Fill(_connection, "Select * From Orders where Orders.Id > 4");
+        Assert.Equal(0, dataSet.BindingSourceMaster.Count);
     }
 
     [Fact]

@@ -240,9 +240,9 @@ namespace Envelomat
                     if (masterTables.Count > 0)
                     {
                         List<C_TableDetail> detailTables = new List<C_TableDetail>();
-                        // Only the first column pair of each relation is used. Every relation in
-                        // the DataSet becomes a detail of the current master table.
-                        foreach (DataRelation relation in this.Relations)
+                        // Only the first column pair of each relation is used. Each relation of the
+                        // current master table becomes one of its details.
+                        foreach (DataRelation relation in table.ChildRelations)
                         {
                             //note at relation.ChildTable.TableName I had a bug because it wasn't yet proofed if there are many columns.
                             C_TableDetail tableDetail = new C_TableDetail(relation.ChildTable.TableName, relation.ParentColumns[0].ColumnName, relation.ChildColumns[0].ColumnName, null, null, table.TableName);
@@ -333,11 +333,11 @@ namespace Envelomat
                         }
                         else
                         {
-                            // If no where clause was found, sqlMaster is placed inside IN (...),
-                            // so in that case it must return exactly one column.
+                            // If no where clause was found, the master field of the rows that
+                            // sqlMaster returns is taken inside IN (...).
                             sql = string.Format(
                              "\r\n" + 
-                            @"Select {1}.* From {1} join {0} On {0}.{2} = {1}.{3} WHERE {0}.{2} in ({4})" + 
+                            @"Select {1}.* From {1} join {0} On {0}.{2} = {1}.{3} WHERE {0}.{2} in (Select {2} From ({4}) {0})" + 
                             "\r\n",
                              tableMaster,
                              tableDetail.TableNameDetail,
@@ -357,10 +357,18 @@ namespace Envelomat
                             sql += string.Format(" Order By {0} ", tableDetail.SqlOrderBy);
                         }
 
-                        // The adapter is taken from the shared cache, and only its select text is
-                        // replaced.
+                        // The adapter is taken from the shared cache; its select text is replaced
+                        // and it gets copies of the master's parameters, which the where text uses.
                         DbDataAdapter dataAdapter = GetOrCreateDataAdapter(dbConnection, tableDetail.TableNameDetail, dbTransaction);
                         dataAdapter.SelectCommand.CommandText = sql;
+                        if (parameters != null)
+                        {
+                            dataAdapter.SelectCommand.Parameters.Clear();
+                            foreach (var item in parameters)
+                            {
+                                dataAdapter.SelectCommand.Parameters.Add(C_DataModul.CreateDbParameter(dbConnection, item.ParameterName, item.Value));
+                            }
+                        }
                         this.Tables[tableDetail.TableNameDetail].Clear();
                         dataAdapter.Fill(this.Tables[tableDetail.TableNameDetail]);
                     }
@@ -508,9 +516,9 @@ namespace Envelomat
         /// <returns></returns>
         private List<DataTable> DetectMasterTables()
         {
-            // Each relation removes its child table from the list and adds its parent table, so
-            // the result depends on the order of Relations. A table that is the parent of several
-            // relations is added once for each of them.
+            // Each relation removes its child table from the list and adds its parent table unless
+            // that is itself a child, so a table in the middle of a chain is no master. A table
+            // that is the parent of several relations is added once for each of them.
             List<DataTable> parentTables = new List<DataTable>();
             foreach (DataRelation dataRelation in this.Relations)
             {
@@ -523,7 +531,10 @@ namespace Envelomat
 
                 try
                 {
-                    parentTables.Add(dataRelation.ParentTable);
+                    if (dataRelation.ParentTable.ParentRelations.Count == 0)
+                    {
+                        parentTables.Add(dataRelation.ParentTable);
+                    }
                 }
                 catch
                 { }
@@ -547,10 +558,13 @@ namespace Envelomat
         {
             try
             {
-                // An empty master list is reset so that bound controls show no stale row.
+                // An empty master list is reset so that bound controls show no stale row. The reset
+                // can raise PositionChanged again, so this handler is detached meanwhile.
                 if (_bindingSourceMaster != null && _bindingSourceMaster.Count == 0)
                 {
+                    _bindingSourceMaster.PositionChanged -= new EventHandler(_bindingSourceMaster_PositionChanged);
                     _bindingSourceMaster.ResetBindings(false);
+                    _bindingSourceMaster.PositionChanged += new EventHandler(_bindingSourceMaster_PositionChanged);
                 }
             }
             catch
@@ -564,16 +578,17 @@ namespace Envelomat
                 {
                     _dataRowViewMaster = _bindingSourceMaster.Current as DataRowView;
                     // Details are loaded only while _fillDetailsOnPosition is true and a current
-                    // row exists. An empty master list skips them.
+                    // row exists. An empty master list skips them. Only the master table's own
+                    // child tables are loaded, as the current row holds their parent values.
                     if (_fillDetailsOnPosition && _dataRowViewMaster != null)
                     {
-                        foreach (DataRelation dataRelation in this.Relations)
+                        foreach (DataRelation dataRelation in _tableMaster.ChildRelations)
                         {
                             try
                             {
                                 DataTable tableChild = dataRelation.ChildTable;
                                 DbDataAdapter dataAdapter = null;
-                                try //ohne diesen Try am Ende dieses Events wirft er trotzdem einen Fehler
+                                try //errors while building the query are thrown on, so no stale command fills the table
                                 {
                                     string sql = "Select * From " + tableChild.TableName;
                                 
@@ -594,9 +609,7 @@ namespace Envelomat
                                         sql = eventArgs.Sql;
                                     }
 
-                                    // Cancel only skips setting the command. The child table below
-                                    // is still cleared and filled with whatever command the
-                                    // adapter already holds.
+                                    // Cancel leaves the child table as it is.
                                     if (!eventArgs.Cancel)
                                     {
                                         dataAdapter.SelectCommand.CommandText = sql;
@@ -612,11 +625,17 @@ namespace Envelomat
                                             dataAdapter.SelectCommand.Parameters["@" + childColumnName].Value = this._dataRowViewMaster[parentColumnName];
                                         }
                                     }
+                                    else
+                                    {
+                                        continue;
+                                    }
                                 }
                                 catch
-                                { }
-                                // Exceptions from building the query are swallowed above, but
-                                // those from Clear and Fill here are thrown.
+                                {
+                                    throw;
+                                }
+                                // Exceptions from building the query, and from Clear and Fill
+                                // here, are thrown.
                                 this.Tables[tableChild.TableName].Clear();
                                 dataAdapter.Fill(this.Tables[tableChild.TableName]);
                             }
@@ -685,6 +704,7 @@ namespace Envelomat
             {
                 result = this.Update(dbConnection, dataSet, dbTransaction);
                 dbTransaction.Commit();
+                dataSet.AcceptChanges();
             }
             catch (Exception ex)
             {
@@ -748,7 +768,8 @@ namespace Envelomat
 
                 // GetChanges returns null when there is nothing to save, and the result is then 0.
                 // Update works on that copy, so the row states in the original table are not
-                // accepted by this call.
+                // accepted by this call; Update with the connection alone accepts them after the
+                // commit.
                 DataTable changes = table.GetChanges();
                 if (changes != null)
                 {
