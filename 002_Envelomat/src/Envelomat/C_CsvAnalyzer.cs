@@ -13,9 +13,9 @@ namespace Envelomat
 		/// </summary>
 		public static string AutoDetectDelimiter(string filePath, Encoding encoding, int maxLinesCount = 20, string availableDelimiters = "\t,; #$|*=")
 		{
-			string tmpWrk = ReadTextLines(filePath, encoding, maxLinesCount);
+			string csvText = ReadTextLines(filePath, encoding, maxLinesCount);
 
-			return AutoDetectDelimiter(tmpWrk, maxLinesCount, availableDelimiters);
+			return AutoDetectDelimiter(csvText, maxLinesCount, availableDelimiters);
 		}
 
 		/// <summary>
@@ -71,8 +71,8 @@ namespace Envelomat
 								// Running mean: the stored average times (i - 1) gives the earlier
 								// total, and the new ratio is then added. With 0.1 after one line
 								// and 0.3 on line 2, the result is (0.1 + 0.3) / 2 = 0.2.
-								double delta = dTab[key] * (i - 1);
-								dTab[key] = ((double)delta + ((double)kvp.Value / (double)strLength)) / i;
+								double previousTotal = dTab[key] * (i - 1);
+								dTab[key] = (previousTotal + ((double)kvp.Value / (double)strLength)) / i;
 							}
 							else
 							{
@@ -117,9 +117,9 @@ namespace Envelomat
 
 		public static bool HasQuotes(string filePath, Encoding encoding, char availableQuote = '\"', int maxLinesCount = int.MaxValue)
 		{
-			string tmpWrk = ReadTextLines(filePath, encoding, maxLinesCount);
+			string csvText = ReadTextLines(filePath, encoding, maxLinesCount);
 
-			return HasQuotes(tmpWrk, availableQuote, maxLinesCount);
+			return HasQuotes(csvText, availableQuote, maxLinesCount);
 		}
 
 
@@ -177,12 +177,12 @@ namespace Envelomat
 
 			// Open the file in a using statement so it's disposed.
 
-			string tmpWrk = null;
+			string text = null;
 			using (StreamReader reader = new StreamReader(fileName, encoding))
 			{
-				tmpWrk = reader.ReadToEnd();
+				text = reader.ReadToEnd();
 			}
-			if (tmpWrk != null)
+			if (text != null)
 			{
 				try
 				{
@@ -191,7 +191,7 @@ namespace Envelomat
 					if (maxLinesCount < int.MaxValue)
 					{
 						// ... Convert string to array of strings.
-						string[] lines = tmpWrk.Split(new string[] { "\r\n", "\n" }, StringSplitOptions.None);
+						string[] lines = text.Split(new string[] { "\r\n", "\n" }, StringSplitOptions.None);
 						if (lines.Length > maxLinesCount)
 						{
 							for (int c = 0; c < maxLinesCount; c++)
@@ -201,12 +201,12 @@ namespace Envelomat
 						}
 						else
 						{
-							result = tmpWrk;
+							result = text;
 						}
 					}
 					else
 					{
-						return tmpWrk;
+						return text;
 					}
 				}
 				catch
