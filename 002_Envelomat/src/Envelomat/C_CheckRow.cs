@@ -249,7 +249,7 @@ namespace Envelomat
             // includes a row without a parent, since Parent is used unchecked.
             try
             {
-                bool saveOccurred = false;
+                bool saveAll = false;
 
                 // if we have anything in clipboard to paste
                 if (Clipboard.ContainsText())
@@ -306,7 +306,7 @@ namespace Envelomat
                                 break;
 
                             case DialogResult.Yes:                          // paste all clipboard-lines and save them automatically
-                                saveOccurred = true;
+                                saveAll = true;
                                 break;
                         }
                     }
@@ -415,7 +415,7 @@ namespace Envelomat
                         // save changed values -> only if we have some values at the end of the lines
                         if (handled)
                         {
-                            if (saveOccurred && OnSaveRow != null)
+                            if (saveAll && OnSaveRow != null)
                             {
                                 if (saveIndex < lines.Length)
                                 {
