@@ -422,14 +422,14 @@ namespace C_AlnoRa
                     info += "LocalUserAppDataPath=" + Path.GetDirectoryName(Application.LocalUserAppDataPath) + "\r\n\r\n";
                     info += "CommonAppDataPath=" + Path.GetDirectoryName(Application.CommonAppDataPath) + "\r\n\r\n";
 
-                    Array sa = Enum.GetValues(typeof(Environment.SpecialFolder));
-                    string[] sn = Enum.GetNames(typeof(Environment.SpecialFolder));
-                    for (int ia = 0; ia < sn.Length; ia += 1)
+                    Array folderValues = Enum.GetValues(typeof(Environment.SpecialFolder));
+                    string[] folderNames = Enum.GetNames(typeof(Environment.SpecialFolder));
+                    for (int i = 0; i < folderNames.Length; i += 1)
                     {
                         // The two arrays are paired by index. Both come in the same value order,
                         // and duplicate values such as Personal and MyDocuments appear once under
                         // each name.
-                        info += sn[ia] + "=" + Environment.GetFolderPath((Environment.SpecialFolder)sa.GetValue(ia)) + "\r\n";
+                        info += folderNames[i] + "=" + Environment.GetFolderPath((Environment.SpecialFolder)folderValues.GetValue(i)) + "\r\n";
                     }
 
                     info += "\r\nEnviroment=" + Environment.Version + "\r\n";
@@ -439,8 +439,8 @@ namespace C_AlnoRa
                     {
                         // If the key is missing, OpenSubKey returns null, and the following
                         // exception is written into the text by the catch below.
-                        Microsoft.Win32.RegistryKey key0 = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Microsoft\Windows NT\CurrentVersion", false);
-                        object productID = key0.GetValue("ProductId");
+                        Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Microsoft\Windows NT\CurrentVersion", false);
+                        object productID = key.GetValue("ProductId");
 
                         if (productID == null)
                         {
@@ -451,23 +451,23 @@ namespace C_AlnoRa
                             info += "OS product id=" + productID.ToString() + "\r\n";
                         }
 
-                        string[] sa0 = key0.GetValueNames();
-                        foreach (string sa1 in sa0)
+                        string[] valueNames = key.GetValueNames();
+                        foreach (string valueName in valueNames)
                         {
-                            object productValue = key0.GetValue(sa1);
+                            object registryValue = key.GetValue(valueName);
 
-                            if (productValue != null)
+                            if (registryValue != null)
                             {
-                                info += "Reg_" + sa1 + "=" + productValue.ToString() + "\r\n";
+                                info += "Reg_" + valueName + "=" + registryValue.ToString() + "\r\n";
                             }
                             else
                             {
-                                info += "Reg_" + sa1 + "=" + "\r\n";
+                                info += "Reg_" + valueName + "=" + "\r\n";
                             }
                         }
 
 
-                        key0.Close();
+                        key.Close();
                     }
                     catch (Exception ex)
                     {
@@ -495,15 +495,15 @@ namespace C_AlnoRa
 
                     try
                     {
-                        string net = GetSystemInfo("Win32_NetworkAdapter", "MACAddress, GUID");
-                        if (net != null)
+                        string adapters = GetSystemInfo("Win32_NetworkAdapter", "MACAddress, GUID");
+                        if (adapters != null)
                         {
-                            string[] netv = net.Split(new string[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
-                            if ((netv != null) && (netv.Length > 0))
+                            string[] adapterLines = adapters.Split(new string[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
+                            if ((adapterLines != null) && (adapterLines.Length > 0))
                             {
                                 // GetSystemInfo gives one line per adapter, and only the first
                                 // line is shown.
-                                info += "Net adapter=" + netv[0] + "\r\n";
+                                info += "Net adapter=" + adapterLines[0] + "\r\n";
                             }
                         }
                     }
