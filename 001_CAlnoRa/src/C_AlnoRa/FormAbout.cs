@@ -628,7 +628,7 @@ namespace C_AlnoRa
             System.Management.ManagementObjectSearcher query = new System.Management.ManagementObjectSearcher("select * from " + searchKey);
             // valueNames is a comma-separated list, and each name is trimmed before lookup. A name
             // the object lacks throws, and that name is skipped.
-            string[] values = valueNames.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
+            string[] names = valueNames.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
 
             string ret = string.Empty;
             System.Management.ManagementObjectCollection items = query.Get();
@@ -638,11 +638,11 @@ namespace C_AlnoRa
                 {
                     bool exists = false;
                     bool first = true;
-                    foreach (string value in values)
+                    foreach (string name in names)
                     {
                         try
                         {
-                            object o = item.Properties[value.Trim()].Value;
+                            object o = item.Properties[name.Trim()].Value;
                             if (o != null)
                             {
                                 if (first==false)
@@ -661,7 +661,7 @@ namespace C_AlnoRa
                     // For the adapter call, an adapter with MAC m1 and GUID g1 and another with
                     // only GUID g2 give "m1;g1\r\ng2\r\n". With a single name, no line breaks are
                     // added, so the values of all objects run together.
-                    if ((exists == true) && (values.Length > 1))
+                    if ((exists == true) && (names.Length > 1))
                     {
                         ret += "\r\n";
                     }
