@@ -16,9 +16,9 @@ public class C_Serialization
         StringWriter writer = new StringWriter();
         XmlSerializerNamespaces ns = new XmlSerializerNamespaces();
         serializer.Serialize(writer, obj);
-        string Descrizzione = writer.ToString();
+        string xml = writer.ToString();
         writer.Close();
-        return Descrizzione;
+        return xml;
     }
 
     /// <summary>
