@@ -24,8 +24,7 @@ public class C_Functions
 
 	private static string GetAppName()
 	{
-		string appName = System.IO.Path.GetFileNameWithoutExtension(Assembly.GetEntryAssembly().Location);
-		return appName;
+		return System.IO.Path.GetFileNameWithoutExtension(Assembly.GetEntryAssembly().Location);
 	}
 
 	public static Exception SaveControlPosition(Control control)
@@ -123,20 +122,19 @@ public class C_Functions
 					{
 						if (dataGridView.Rows.Count > 0)
 						{
-							object dataItem = dataGridView.Rows[0].DataBoundItem;
-							DataRowView row = dataItem as DataRowView;
+							DataRowView row = dataGridView.Rows[0].DataBoundItem as DataRowView;
 							if (row != null && row.Row.Table.Columns.Contains(fieldName) && row.Row.Table.Columns.Contains(markedFieldName))
 							{
 								DataTable dataTable = row.Row.Table;
 								// Marked rows come from the whole DataTable, not only the visible
 								// grid rows. markedFieldName is inserted into the filter
 								// expression unchanged.
-								DataRow[] rowMarkedPackage = dataTable.Select(string.Format("{0}=1", markedFieldName));
-								if (rowMarkedPackage != null)
+								DataRow[] markedRows = dataTable.Select(string.Format("{0}=1", markedFieldName));
+								if (markedRows != null)
 								{
-									foreach (DataRow rowA in rowMarkedPackage)
+									foreach (DataRow markedRow in markedRows)
 									{
-										list.Add(rowA[fieldName]);
+										list.Add(markedRow[fieldName]);
 									}
 								}
 							}
@@ -159,8 +157,7 @@ public class C_Functions
 
 				foreach (DataGridViewRow row in rows)
 				{
-					object dataItem = row.DataBoundItem;
-					DataRowView dataView = dataItem as DataRowView;
+					DataRowView dataView = row.DataBoundItem as DataRowView;
 					if (dataView != null && dataView.Row.Table.Columns.Contains(fieldName))
 					{
 						list.Add(dataView[fieldName]);
@@ -550,8 +547,7 @@ public class C_Functions
 		if (string.IsNullOrEmpty(value))
 			value = defaultValue.ToString();
 		// Parsing ignores case, and an empty field falls back to the default's name.
-		object result = Enum.Parse(type, value, true);
-		return result;
+		return Enum.Parse(type, value, true);
 	}
 
 	public static int StrToInt(string text, int defaultValue)
