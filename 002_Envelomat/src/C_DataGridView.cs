@@ -497,8 +497,8 @@ public class C_DataGridView : DataGridView
             DataView dv = this.BindingSourceSelectedPart.List as DataView;
             if (dv != null)
             {
-              DataRowView f = saveObj as DataRowView;
-              if (f != null)
+              DataRowView savedRowView = saveObj as DataRowView;
+              if (savedRowView != null)
               {
                 int index = 0;
                 // The saved row is found again by comparing every column as text, with two DBNulls
@@ -511,9 +511,9 @@ public class C_DataGridView : DataGridView
                   {
                     try
                     {
-                      if (f[column.ColumnName] == DBNull.Value && rowView[column.ColumnName] == DBNull.Value)
+                      if (savedRowView[column.ColumnName] == DBNull.Value && rowView[column.ColumnName] == DBNull.Value)
                         continue;
-                      if (f[column.ColumnName].ToString() != rowView[column.ColumnName].ToString())
+                      if (savedRowView[column.ColumnName].ToString() != rowView[column.ColumnName].ToString())
                       {
                         equal = false;
                         break;
