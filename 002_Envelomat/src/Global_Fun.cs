@@ -52,7 +52,7 @@ public static class Global_Fun
         foreach (char c in text)
         {
             Font F = new System.Drawing.Font(fonts[rand.Next(fonts.Length)], size.X * 0.5f, FontStyle.Bold);
-            g.DrawString(c.ToString(), F, brushs[rand.Next(brushs.Length)], (float)(1 + point), (float)(rand.Next(size.X / 4) - 4));
+            g.DrawString(c.ToString(), F, brushs[rand.Next(brushs.Length)], 1 + point, rand.Next(size.X / 4) - 4);
             SizeF Si = g.MeasureString(c.ToString(), F);
             F.Dispose();
             
@@ -234,8 +234,8 @@ public static class Global_Fun
 
         foreach (byte q in encHelper)
         {
-            ch = (byte)q;
-            retString += string.Format("{0:X2}", ((byte)(ch + password[(int)pwdPos] + rnd + add2 + add1 * (pwdPos) * startRecord)));
+            ch = q;
+            retString += string.Format("{0:X2}", ((byte)(ch + password[pwdPos] + rnd + add2 + add1 * pwdPos * startRecord)));
             pwdPos++;
             startRecord += 2;
        
@@ -295,7 +295,7 @@ public static class Global_Fun
         for (int i = startRecord; i < str.Length; i += 2)
         {
             byte.TryParse(str.Substring(i, 2), NumberStyles.AllowHexSpecifier, null, out encByte);
-            encHelper[l] = (byte)(encByte - (byte)((pswd)[pwdPos] + rnd + add2 + add1 * (pwdPos) * i));
+            encHelper[l] = (byte)(encByte - (byte)(pswd[pwdPos] + rnd + add2 + add1 * pwdPos * i));
             pwdPos++;
             if (pwdPos >= pswd.Length)
                 pwdPos = 0;
@@ -321,7 +321,7 @@ public static class Global_Fun
 
         foreach (char ch in str)
         {
-            retString += string.Format("{0:X2}", ((byte)(ch + password[(int)pwdPos] + add1 * pwdPos * Msglength)));
+            retString += string.Format("{0:X2}", ((byte)(ch + password[pwdPos] + add1 * pwdPos * Msglength)));
             pwdPos++;
             Msglength += 2;
             if (pwdPos >= password.Length)
@@ -353,7 +353,7 @@ public static class Global_Fun
         {
 
             byte.TryParse(str.Substring(i, 2), NumberStyles.AllowHexSpecifier, null, out encByte);
-            retString += (char)((byte)(encByte - (byte)(password[(int)pwdPos] + add1 * pwdPos * i)));
+            retString += (char)((byte)(encByte - (byte)(password[pwdPos] + add1 * pwdPos * i)));
             pwdPos++;
             if (pwdPos >= password.Length)
                 pwdPos = 0;

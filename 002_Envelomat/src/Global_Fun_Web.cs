@@ -93,7 +93,7 @@ public static class Global_Fun_Web
         System.Random random = new Random();
         for (int i = 0; i < length; i++)
         {
-            text += (char.ConvertFromUtf32(65 + (int)random.Next(23)));
+            text += (char.ConvertFromUtf32(65 + random.Next(23)));
         }
 
         return text;
@@ -247,7 +247,7 @@ public static class Global_Fun_Web
 
         for (int i = 0; i < len; i++)
         {
-            password += (char)(byte)random.Next(256);
+            password += (char)random.Next(256);
         }
 
         return UfEncodeStrPwd(str, password);
@@ -275,7 +275,7 @@ public static class Global_Fun_Web
         byte length;// Lengh hesla 
 
         byte add = 23;
-        byte mult = (byte)253;
+        byte mult = 253;
 
         string pwd = password;
         // Password
@@ -339,7 +339,7 @@ public static class Global_Fun_Web
         byte lengthPwd;
 
         byte add = 23;
-        byte mult = (byte)253;
+        byte mult = 253;
 
         string pwd = "";
  
