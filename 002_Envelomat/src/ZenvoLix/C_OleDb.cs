@@ -350,7 +350,7 @@ namespace ZenvoLix
                     {
                         try
                         {
-                            if((int)connection.State == ((int)System.Data.ConnectionState.Closed))
+                            if(connection.State == System.Data.ConnectionState.Closed)
                                 connection.Open();
                         }
                         catch
