@@ -92,8 +92,7 @@ public static class Global_Fun
         result = Path.GetFullPath(rootPath + fileName);
         if (System.IO.File.Exists(result))
         {
-            string path = Path.GetFullPath(rootPath + fileName);
-            return path;
+            return Path.GetFullPath(rootPath + fileName);
         }
         return null;
     }
