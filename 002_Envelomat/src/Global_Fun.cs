@@ -381,8 +381,8 @@ public static class Global_Fun
                 for (int i = index + 3; i < sourceHtml.Length; i++)
                 {
                     char c = sourceHtml[i];
-                    if (c != 32)  // ' '
-                        if (c == 61)  // '='
+                    if (c != ' ')
+                        if (c == '=')
                         {
                             foundUnsecureTag = true;
                             foundStart = true;
