@@ -129,23 +129,20 @@ public static class Global_Fun
         string upperPattern = pattern.ToUpper();
         for (; (indx = upperString.IndexOf(upperPattern, position0)) != -1; position0 = indx + pattern.Length)
         {
-            for (int j = position0; j < indx; )
+            for (int j = position0; j < indx; j++)
             {
                 chars[position1++] = original[j];
-                j++;
             }
-            for (int j = 0; j < replacement.Length; )
+            for (int j = 0; j < replacement.Length; j++)
             {
                 chars[position1++] = replacement[j];
-                j++;
             }
         }
         if (position0 == 0)
             return original;
-        for (int j = position0; j < original.Length; )
+        for (int j = position0; j < original.Length; j++)
         {
             chars[position1++] = original[j];
-            j++;
         }
         return new string(chars, 0, position1);
     }
