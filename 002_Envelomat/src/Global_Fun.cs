@@ -120,31 +120,31 @@ public static class Global_Fun
     /// <returns>The original string with replaced text</returns>
     public static string ReplaceStrEx(string original, string pattern, string replacement)
     {
-        int count = 0, position0, position1;
+        int start = 0, position0, count;
         int inc = (original.Length / pattern.Length) * (replacement.Length - pattern.Length);
         char[] chars = new char[original.Length + (inc > 0 ? inc : 0)];
         int indx;
-        position1 = position0 = count;
+        count = position0 = start;
         string upperString = original.ToUpper();
         string upperPattern = pattern.ToUpper();
         for (; (indx = upperString.IndexOf(upperPattern, position0)) != -1; position0 = indx + pattern.Length)
         {
             for (int j = position0; j < indx; j++)
             {
-                chars[position1++] = original[j];
+                chars[count++] = original[j];
             }
             for (int j = 0; j < replacement.Length; j++)
             {
-                chars[position1++] = replacement[j];
+                chars[count++] = replacement[j];
             }
         }
         if (position0 == 0)
             return original;
         for (int j = position0; j < original.Length; j++)
         {
-            chars[position1++] = original[j];
+            chars[count++] = original[j];
         }
-        return new string(chars, 0, position1);
+        return new string(chars, 0, count);
     }
 
 
