@@ -278,12 +278,12 @@ namespace ZenvoLix
                         // Throws if _dbConnection is null, and the catch below turns that into a
                         // null result.
                         backgroundWorkerSchema.RunWorkerAsync(_dbConnection.ConnectionString);
-                        DateTime end = DateTime.Now;
+                        DateTime start = DateTime.Now;
                         // Waits at most 6 seconds per try while pumping messages.
                         // RunWorkerCompleted is raised on the UI thread, so DoEvents is what lets
                         // it run. A worker still busy after the timeout may set _tableSchema
                         // later.
-                        while(backgroundWorkerSchema.IsBusy & end.AddSeconds(6) > DateTime.Now)
+                        while(backgroundWorkerSchema.IsBusy & start.AddSeconds(6) > DateTime.Now)
                             System.Windows.Forms.Application.DoEvents();
                     }
                     catch
