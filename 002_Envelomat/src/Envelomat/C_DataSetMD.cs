@@ -284,14 +284,14 @@ namespace Envelomat
                         // slicing leaves the value null.
                         if (index > 0)
                         {
-                            int indexLength = sqlMaster.IndexOf(" order by ", StringComparison.CurrentCultureIgnoreCase);
-                            if (indexLength < 0)
+                            int indexOrderBy = sqlMaster.IndexOf(" order by ", StringComparison.CurrentCultureIgnoreCase);
+                            if (indexOrderBy < 0)
                             {
                                 sqlWhereMaster = sqlMaster.Substring(index);
                             }
                             else
                             {
-                                sqlWhereMaster = sqlMaster.Substring(index, indexLength - index);
+                                sqlWhereMaster = sqlMaster.Substring(index, indexOrderBy - index);
                             }
                         }
                     }
@@ -735,14 +735,14 @@ namespace Envelomat
             int result = -1;
             try
             {
-                int result2 = 0;
+                int total = 0;
                 // Tables are saved in the order of dataSet.Tables. That order decides whether
                 // parent rows reach the database before their children.
                 foreach (DataTable table in dataSet.Tables)
                 {
-                    result2 += Update(dbConnection, table, dbTransaction);
+                    total += Update(dbConnection, table, dbTransaction);
                 }
-                result = result2;
+                result = total;
             }
             catch
             {
