@@ -123,7 +123,7 @@ namespace Envelomat
             {
                // "ExLog" holds "yyMMdd,count", for example "240105,3". The count is reused only
                // when the date is today; an unreadable value leaves the counter at 0.
-               string value = (string)GetUserValueString("ExLog", null);
+               string value = GetUserValueString("ExLog", null);
                if (value != null)
                {
                   string[] values = value.Split(',');
@@ -252,7 +252,6 @@ namespace Envelomat
             webServiceLicense = new WebServiceLicenseSoapClient();
             var urlEndPoint = new Uri(_webServiceUrl);
             webServiceLicense.Endpoint.Address = new ServiceModel.EndpointAddress(urlEndPoint);
-            var binding = webServiceLicense.Endpoint.Binding;
          }
          catch { }
       }
@@ -376,8 +375,7 @@ namespace Envelomat
 
       public static string GetAppName()
       {
-         string result = Path.GetFileNameWithoutExtension(Assembly.GetEntryAssembly().Location);
-         return result;
+         return Path.GetFileNameWithoutExtension(Assembly.GetEntryAssembly().Location);
       }
 
       /// <summary>
@@ -444,8 +442,6 @@ namespace Envelomat
          try
          {
 
-            AppDomain currentDomain = AppDomain.CurrentDomain;
-
             string appName = GetAppName();
             RegistryKey key = Microsoft.Win32.Registry.CurrentUser.OpenSubKey("Software\\" + _companyName + "\\" + appName + "\\Settings\\");
             if (key != null)
@@ -474,8 +470,6 @@ namespace Envelomat
          Exception ex = null;
          try
          {
-            AppDomain currentDomain = AppDomain.CurrentDomain;
-
             string appName = GetAppName();
             RegistryKey key = Microsoft.Win32.Registry.CurrentUser.CreateSubKey("Software\\" + _companyName + "\\" + appName + "\\Settings\\");
             if (value != null)
