@@ -33,8 +33,7 @@ namespace Envelomat
                 {
                     if (words != null)
                     {
-                        string[] wds = words.Split(';');
-                        _words.AddRange(wds);
+                        _words.AddRange(words.Split(';'));
                     }
                 }
                 catch { }
