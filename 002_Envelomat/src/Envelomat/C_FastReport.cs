@@ -23,7 +23,6 @@ namespace Envelomat
         {
             Res.LocaleFolder = Application.StartupPath + @"\Localization";
             Res.LoadLocale(Res.LocaleFolder + @"\Slovak.frl");
-            string lang = Res.LocaleName;
 
             // Both handlers are empty, so these hooks only replace the designer's own save dialog
             // and save handling with nothing.
