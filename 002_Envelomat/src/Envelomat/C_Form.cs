@@ -51,8 +51,8 @@ namespace Envelomat
                             // C_ColorButton instances keep their own colors.
                             if (Cntrl is Button & (!(Cntrl is C_ColorButton)))
                             {
-                                Cntrl.BackColor = (Color)(backColor);
-                                Cntrl.ForeColor = (Color)(foreColor);
+                                Cntrl.BackColor = backColor;
+                                Cntrl.ForeColor = foreColor;
                             }
 
                             if (Cntrl is DataGridView)
