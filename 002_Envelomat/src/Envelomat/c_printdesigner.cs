@@ -15,11 +15,11 @@ namespace Envelomat
             InitializeComponent();
             try
             {
-                Graphics obj = CreateGraphics();
+                Graphics graphics = CreateGraphics();
 
-                dpiX = obj.DpiX;
-                dpiY = obj.DpiY;
-                obj.Dispose();
+                dpiX = graphics.DpiX;
+                dpiY = graphics.DpiY;
+                graphics.Dispose();
             }
             catch (Exception ex)
             {
@@ -102,7 +102,7 @@ namespace Envelomat
             try
             {
                 _enableSelectUnit = false;
-                string infoFormat = "mm";
+                string borderUnit = "mm";
                 ShowPaperDetails(_printerSettings.DefaultPageSettings);
                 if (pageSettings.PaperSize.Height > pageSettings.PaperSize.Width)
                 {
@@ -111,10 +111,10 @@ namespace Envelomat
                     // margin. _borders is always kept in millimetres, whatever unit the spinners
                     // show.
                     this._borders = new RectangleF(
-                        (float)this.Inch100ToUnit((float)pageSettings.PrintableArea.Y, infoFormat),
-                        (float)this.Inch100ToUnit((float)pageSettings.PrintableArea.X, infoFormat),
-                         (float)this.Inch100ToUnit((float)(pageSettings.PaperSize.Height - this._printerSettings.DefaultPageSettings.PrintableArea.Bottom), infoFormat),
-                         (float)this.Inch100ToUnit((float)(pageSettings.PaperSize.Width - this._printerSettings.DefaultPageSettings.PrintableArea.Right), infoFormat));
+                        (float)this.Inch100ToUnit((float)pageSettings.PrintableArea.Y, borderUnit),
+                        (float)this.Inch100ToUnit((float)pageSettings.PrintableArea.X, borderUnit),
+                         (float)this.Inch100ToUnit((float)(pageSettings.PaperSize.Height - this._printerSettings.DefaultPageSettings.PrintableArea.Bottom), borderUnit),
+                         (float)this.Inch100ToUnit((float)(pageSettings.PaperSize.Width - this._printerSettings.DefaultPageSettings.PrintableArea.Right), borderUnit));
 
 
                     // The 0m floor clamps negative offsets to zero. A value outside a spinner's
@@ -128,10 +128,10 @@ namespace Envelomat
                 else
                 {
                     this._borders = new RectangleF(
-                        (float)this.Inch100ToUnit((float)pageSettings.PrintableArea.X, infoFormat),
-                        (float)this.Inch100ToUnit((float)pageSettings.PrintableArea.Y, infoFormat),
-                        (float)this.Inch100ToUnit((float)(pageSettings.PaperSize.Width - this._printerSettings.DefaultPageSettings.PrintableArea.Right), infoFormat),
-                        (float)this.Inch100ToUnit((float)(pageSettings.PaperSize.Height - this._printerSettings.DefaultPageSettings.PrintableArea.Bottom), infoFormat));
+                        (float)this.Inch100ToUnit((float)pageSettings.PrintableArea.X, borderUnit),
+                        (float)this.Inch100ToUnit((float)pageSettings.PrintableArea.Y, borderUnit),
+                        (float)this.Inch100ToUnit((float)(pageSettings.PaperSize.Width - this._printerSettings.DefaultPageSettings.PrintableArea.Right), borderUnit),
+                        (float)this.Inch100ToUnit((float)(pageSettings.PaperSize.Height - this._printerSettings.DefaultPageSettings.PrintableArea.Bottom), borderUnit));
 
 
                     this.numericUpDownLeft.Value = this.Inch100ToUnit((float)pageSettings.PrintableArea.X, comboBoxUnit.SelectedValue.ToString(), 0m);
@@ -187,35 +187,34 @@ namespace Envelomat
       /// </summary>
       public  decimal Inch100ToUnit(float value, string unit, decimal minValue = -79228162514264337593543950335m)
         {
-            decimal num = 0;
+            decimal result = 0;
             try
             {
-                string a = unit;
-                if (a == "mm")
+                if (unit == "mm")
                 {
-                    num = (decimal)(double)(value * 25.4 / 100d);
+                    result = (decimal)(double)(value * 25.4 / 100d);
                 }
                 else
                 {
-                    num = (decimal)(double)(value / 100d);
+                    result = (decimal)(double)(value / 100d);
                 }
             }
             catch
             {
-                num = 0;
+                result = 0;
             }
             try
             {
-                if(num < minValue)
+                if(result < minValue)
                 {
-                    num = minValue;
+                    result = minValue;
                 }
             }
             catch
             {
 
             }
-            return num;
+            return result;
         }
         Dictionary<string, string> _fields = new Dictionary<string, string>();
         [Browsable(false)]
@@ -273,18 +272,18 @@ namespace Envelomat
             {
 
                 Size size = Size.Subtract(panelBorder.Size, new Size(14, 4 + labelTitle.Height));
-                decimal num = (decimal)_printSize.Width / (decimal)_printSize.Height;
-                decimal num2 = (decimal)size.Width / (decimal)size.Height;
+                decimal printRatio = (decimal)_printSize.Width / (decimal)_printSize.Height;
+                decimal areaRatio = (decimal)size.Width / (decimal)size.Height;
                 panelDesignerMain.Top = 0;
-                if (num >= num2)
+                if (printRatio >= areaRatio)
                 {
                     panelDesignerMain.Width = size.Width;
-                    panelDesignerMain.Height = (int)((decimal)panelDesignerMain.Width / num) + labelTitle.Height;
+                    panelDesignerMain.Height = (int)((decimal)panelDesignerMain.Width / printRatio) + labelTitle.Height;
                 }
                 else
                 {
                     panelDesignerMain.Height = size.Height + labelTitle.Height;
-                    panelDesignerMain.Width = (int)Math.Round((decimal)size.Height * num);
+                    panelDesignerMain.Width = (int)Math.Round((decimal)size.Height * printRatio);
                 }
 
 
@@ -293,7 +292,7 @@ namespace Envelomat
 
                 // Pixels per unit of _printSize. Padding is border × scale, so it lands on pixels
                 // only when _printSize uses the same unit as _borders, which is millimetres.
-                decimal num4 = (decimal)panelDesigner.Width / (decimal)_printSize.Width;
+                decimal scale = (decimal)panelDesigner.Width / (decimal)_printSize.Width;
 
 
 
@@ -313,23 +312,23 @@ namespace Envelomat
 
 
                 panelDesigner.Padding = new Padding(
-                        this.GetPadding(this._borders.Left, num4, "mm"),
-                        this.GetPadding(this._borders.Top, num4, "mm"),
-                         this.GetPadding(this._borders.Width, num4, "mm"),
-                         this.GetPadding(this._borders.Height, num4, "mm"));
+                        this.GetPadding(this._borders.Left, scale, "mm"),
+                        this.GetPadding(this._borders.Top, scale, "mm"),
+                         this.GetPadding(this._borders.Width, scale, "mm"),
+                         this.GetPadding(this._borders.Height, scale, "mm"));
 
                 // The scale is read again after the first padding pass and the padding applied
                 // once more. This way the final padding and PrintScale both use panelDesigner's
                 // width as it stands at this point.
-                num4 = (decimal)panelDesigner.Width / (decimal)_printSize.Width;
+                scale = (decimal)panelDesigner.Width / (decimal)_printSize.Width;
 
                 panelDesigner.Padding = new Padding(
-                        this.GetPadding(this._borders.Left, num4, "mm"),
-                        this.GetPadding(this._borders.Top, num4, "mm"),
-                         this.GetPadding(this._borders.Width, num4, "mm"),
-                         this.GetPadding(this._borders.Height, num4, "mm"));
+                        this.GetPadding(this._borders.Left, scale, "mm"),
+                        this.GetPadding(this._borders.Top, scale, "mm"),
+                         this.GetPadding(this._borders.Width, scale, "mm"),
+                         this.GetPadding(this._borders.Height, scale, "mm"));
 
-                PrintScale = num4;
+                PrintScale = scale;
                 this.labelBorderTop.Location = new Point(this.labelBorderTop.Location.X, this.panelDesigner.Padding.Top / 2 - this.labelBorderTop.Height / 2);
                 this.labelBorderBottom.Location = new Point(this.labelBorderBottom.Location.X, this.c_DesignerPanel.Height + (this.panelDesigner.Padding.Top + this.panelDesigner.Padding.Bottom / 2 - this.labelBorderBottom.Height / 2));
 
@@ -350,9 +349,9 @@ namespace Envelomat
         /// </summary>
         public int GetPadding(string borderInUnit, decimal printScale, string unit)
         {
-            decimal num = 0;
-            decimal.TryParse(borderInUnit, out num);
-            return GetPadding(num, printScale, unit);
+            decimal border = 0;
+            decimal.TryParse(borderInUnit, out border);
+            return GetPadding(border, printScale, unit);
         }
 
          public int GetPadding(float borderInUnit, decimal printScale, string unit = "mm")
@@ -364,19 +363,18 @@ namespace Envelomat
             int result = 0;
             try
             {
-                    decimal num = borderInUnit * printScale;
+                    decimal pixels = borderInUnit * printScale;
                     unit = unit.ToLower();
-                    string a = unit;
                     // With "inch", the border is taken in inches and multiplied by 25.4. For
                     // example, 1 inch at scale 2 gives 50.8, rounded to 51. A null unit throws and
                     // gives 0.
-                    if(a == "inch")
+                    if(unit == "inch")
                     {
-                        num *= 25.4m;
+                        pixels *= 25.4m;
                     }
                     // Math.Round on decimal rounds halves to even, so 12.5 px gives 12 and 13.5
                     // gives 14. For example, a 10 mm border at scale 2.5 gives 25 px.
-                    result = (int)Math.Round(num);
+                    result = (int)Math.Round(pixels);
           
             }
             catch
@@ -574,8 +572,8 @@ namespace Envelomat
                 {
                     C_Functions.SetUserValue("BorderUnit", comboBoxUnit.SelectedValue.ToString().ToLower());
                     ShowPaperDetails(_printerSettings.DefaultPageSettings);
-                    string a = comboBoxUnit.SelectedValue.ToString().ToLower();
-                    if (a == "inch")
+                    string unit = comboBoxUnit.SelectedValue.ToString().ToLower();
+                    if (unit == "inch")
                     {
                         numericUpDownLeft.Value = (decimal)(double)(this._borders.Left / 25.4);
                         numericUpDownTop.Value = (decimal)(double)(this._borders.Top / 25.4);
@@ -624,30 +622,30 @@ namespace Envelomat
                 {
                     NumericUpDown s = sender as NumericUpDown;
 
-                    float i = (float)s.Value;
-                    string a = comboBoxUnit.SelectedValue.ToString().ToLower();
-                    if (a == "inch")
+                    float border = (float)s.Value;
+                    string unit = comboBoxUnit.SelectedValue.ToString().ToLower();
+                    if (unit == "inch")
                     {
-                        i = i * 25.4f;
+                        border = border * 25.4f;
                     }
                     if (sender == numericUpDownLeft)
                     {
-                        this._borders = new RectangleF(i, this._borders.Top, this._borders.Width, this._borders.Height);
+                        this._borders = new RectangleF(border, this._borders.Top, this._borders.Width, this._borders.Height);
                     }
 
                     if (sender == numericUpDownTop)
                     {
-                        this._borders = new RectangleF(this._borders.Left, i, this._borders.Width, this._borders.Height);
+                        this._borders = new RectangleF(this._borders.Left, border, this._borders.Width, this._borders.Height);
                     }
 
                     if (sender == numericUpDownRight)
                     {
-                        this._borders = new RectangleF(this._borders.Left, this._borders.Top, i, this._borders.Height);
+                        this._borders = new RectangleF(this._borders.Left, this._borders.Top, border, this._borders.Height);
                     }
 
                     if (sender == numericUpDownBottom)
                     {
-                        this._borders = new RectangleF(this._borders.Left, this._borders.Top, this._borders.Width, i);
+                        this._borders = new RectangleF(this._borders.Left, this._borders.Top, this._borders.Width, border);
                     }
                     SetWorkSpaceSize();
                 }
