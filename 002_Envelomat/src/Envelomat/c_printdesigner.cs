@@ -111,33 +111,33 @@ namespace Envelomat
                     // margin. _borders is always kept in millimetres, whatever unit the spinners
                     // show.
                     this._borders = new RectangleF(
-                        (float)this.Inch100ToUnit((float)pageSettings.PrintableArea.Y, borderUnit),
-                        (float)this.Inch100ToUnit((float)pageSettings.PrintableArea.X, borderUnit),
-                         (float)this.Inch100ToUnit((float)(pageSettings.PaperSize.Height - this._printerSettings.DefaultPageSettings.PrintableArea.Bottom), borderUnit),
-                         (float)this.Inch100ToUnit((float)(pageSettings.PaperSize.Width - this._printerSettings.DefaultPageSettings.PrintableArea.Right), borderUnit));
+                        (float)this.Inch100ToUnit(pageSettings.PrintableArea.Y, borderUnit),
+                        (float)this.Inch100ToUnit(pageSettings.PrintableArea.X, borderUnit),
+                         (float)this.Inch100ToUnit(pageSettings.PaperSize.Height - this._printerSettings.DefaultPageSettings.PrintableArea.Bottom, borderUnit),
+                         (float)this.Inch100ToUnit(pageSettings.PaperSize.Width - this._printerSettings.DefaultPageSettings.PrintableArea.Right, borderUnit));
 
 
                     // The 0m floor clamps negative offsets to zero. A value outside a spinner's
                     // Minimum..Maximum throws ArgumentOutOfRangeException, which the catch turns
                     // into zero margins and a hidden border panel.
-                    this.numericUpDownTop.Value = this.Inch100ToUnit((float)pageSettings.PrintableArea.X, comboBoxUnit.SelectedValue.ToString(), 0m);
-                    this.numericUpDownBottom.Value = this.Inch100ToUnit((float)(pageSettings.PaperSize.Width - this._printerSettings.DefaultPageSettings.PrintableArea.Right), comboBoxUnit.SelectedValue.ToString(), 0m);
-                    this.numericUpDownLeft.Value = this.Inch100ToUnit((float)pageSettings.PrintableArea.Y, comboBoxUnit.SelectedValue.ToString(), 0m);
-                    this.numericUpDownRight.Value = this.Inch100ToUnit((float)(pageSettings.PaperSize.Height - this._printerSettings.DefaultPageSettings.PrintableArea.Bottom), comboBoxUnit.SelectedValue.ToString(), 0m);
+                    this.numericUpDownTop.Value = this.Inch100ToUnit(pageSettings.PrintableArea.X, comboBoxUnit.SelectedValue.ToString(), 0m);
+                    this.numericUpDownBottom.Value = this.Inch100ToUnit(pageSettings.PaperSize.Width - this._printerSettings.DefaultPageSettings.PrintableArea.Right, comboBoxUnit.SelectedValue.ToString(), 0m);
+                    this.numericUpDownLeft.Value = this.Inch100ToUnit(pageSettings.PrintableArea.Y, comboBoxUnit.SelectedValue.ToString(), 0m);
+                    this.numericUpDownRight.Value = this.Inch100ToUnit(pageSettings.PaperSize.Height - this._printerSettings.DefaultPageSettings.PrintableArea.Bottom, comboBoxUnit.SelectedValue.ToString(), 0m);
                 }
                 else
                 {
                     this._borders = new RectangleF(
-                        (float)this.Inch100ToUnit((float)pageSettings.PrintableArea.X, borderUnit),
-                        (float)this.Inch100ToUnit((float)pageSettings.PrintableArea.Y, borderUnit),
-                        (float)this.Inch100ToUnit((float)(pageSettings.PaperSize.Width - this._printerSettings.DefaultPageSettings.PrintableArea.Right), borderUnit),
-                        (float)this.Inch100ToUnit((float)(pageSettings.PaperSize.Height - this._printerSettings.DefaultPageSettings.PrintableArea.Bottom), borderUnit));
+                        (float)this.Inch100ToUnit(pageSettings.PrintableArea.X, borderUnit),
+                        (float)this.Inch100ToUnit(pageSettings.PrintableArea.Y, borderUnit),
+                        (float)this.Inch100ToUnit(pageSettings.PaperSize.Width - this._printerSettings.DefaultPageSettings.PrintableArea.Right, borderUnit),
+                        (float)this.Inch100ToUnit(pageSettings.PaperSize.Height - this._printerSettings.DefaultPageSettings.PrintableArea.Bottom, borderUnit));
 
 
-                    this.numericUpDownLeft.Value = this.Inch100ToUnit((float)pageSettings.PrintableArea.X, comboBoxUnit.SelectedValue.ToString(), 0m);
-                    this.numericUpDownRight.Value = this.Inch100ToUnit((float)(pageSettings.PaperSize.Width - this._printerSettings.DefaultPageSettings.PrintableArea.Right), comboBoxUnit.SelectedValue.ToString(), 0m);
-                    this.numericUpDownTop.Value = this.Inch100ToUnit((float)pageSettings.PrintableArea.Y, comboBoxUnit.SelectedValue.ToString(), 0m);
-                    this.numericUpDownBottom.Value = this.Inch100ToUnit((float)(pageSettings.PaperSize.Height - this._printerSettings.DefaultPageSettings.PrintableArea.Bottom), comboBoxUnit.SelectedValue.ToString(), 0m);
+                    this.numericUpDownLeft.Value = this.Inch100ToUnit(pageSettings.PrintableArea.X, comboBoxUnit.SelectedValue.ToString(), 0m);
+                    this.numericUpDownRight.Value = this.Inch100ToUnit(pageSettings.PaperSize.Width - this._printerSettings.DefaultPageSettings.PrintableArea.Right, comboBoxUnit.SelectedValue.ToString(), 0m);
+                    this.numericUpDownTop.Value = this.Inch100ToUnit(pageSettings.PrintableArea.Y, comboBoxUnit.SelectedValue.ToString(), 0m);
+                    this.numericUpDownBottom.Value = this.Inch100ToUnit(pageSettings.PaperSize.Height - this._printerSettings.DefaultPageSettings.PrintableArea.Bottom, comboBoxUnit.SelectedValue.ToString(), 0m);
                 }
                 panelEnvelopeBorderMain.Visible = true;
                 _enableSelectUnit = true;
@@ -192,11 +192,11 @@ namespace Envelomat
             {
                 if (unit == "mm")
                 {
-                    result = (decimal)(double)(value * 25.4 / 100d);
+                    result = (decimal)(value * 25.4 / 100d);
                 }
                 else
                 {
-                    result = (decimal)(double)(value / 100d);
+                    result = (decimal)(value / 100d);
                 }
             }
             catch
@@ -575,17 +575,17 @@ namespace Envelomat
                     string unit = comboBoxUnit.SelectedValue.ToString().ToLower();
                     if (unit == "inch")
                     {
-                        numericUpDownLeft.Value = (decimal)(double)(this._borders.Left / 25.4);
-                        numericUpDownTop.Value = (decimal)(double)(this._borders.Top / 25.4);
-                        numericUpDownRight.Value = (decimal)(double)(this._borders.Width / 25.4);
-                        numericUpDownBottom.Value = (decimal)(double)(this._borders.Height / 25.4);
+                        numericUpDownLeft.Value = (decimal)(this._borders.Left / 25.4);
+                        numericUpDownTop.Value = (decimal)(this._borders.Top / 25.4);
+                        numericUpDownRight.Value = (decimal)(this._borders.Width / 25.4);
+                        numericUpDownBottom.Value = (decimal)(this._borders.Height / 25.4);
                     }
                     else
                     {
-                        numericUpDownLeft.Value = (decimal)(float)this._borders.Left;
-                        numericUpDownTop.Value = (decimal)(float)this._borders.Top;
-                        numericUpDownRight.Value = (decimal)(float)this._borders.Width;
-                        numericUpDownBottom.Value = (decimal)(float)this._borders.Height;
+                        numericUpDownLeft.Value = (decimal)this._borders.Left;
+                        numericUpDownTop.Value = (decimal)this._borders.Top;
+                        numericUpDownRight.Value = (decimal)this._borders.Width;
+                        numericUpDownBottom.Value = (decimal)this._borders.Height;
                     }
                     SetWorkSpaceSize();
                 }
