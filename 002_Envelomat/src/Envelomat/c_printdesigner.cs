@@ -165,8 +165,8 @@ namespace Envelomat
             {
                 pz = string.Format(Properties.Resources.PaperSizeFormat, new object[]
                 {
-                            Inch100ToUnit((float)pageSettings.PaperSize.Height, comboBoxUnit.SelectedValue.ToString(), -79228162514264337593543950335m),
-                            Inch100ToUnit((float)pageSettings.PaperSize.Width, comboBoxUnit.SelectedValue.ToString(), -79228162514264337593543950335m),
+                            Inch100ToUnit((float)pageSettings.PaperSize.Height, comboBoxUnit.SelectedValue.ToString(), decimal.MinValue),
+                            Inch100ToUnit((float)pageSettings.PaperSize.Width, comboBoxUnit.SelectedValue.ToString(), decimal.MinValue),
                             comboBoxUnit.SelectedValue.ToString()
                 });
                 // Reads as the paper name, then [kind], then the formatted size, with height
@@ -185,7 +185,7 @@ namespace Envelomat
       /// to it, and the default decimal.MinValue means no floor. A failed decimal conversion yields
       /// 0.
       /// </summary>
-      public  decimal Inch100ToUnit(float value, string unit, decimal minValue = -79228162514264337593543950335m)
+      public  decimal Inch100ToUnit(float value, string unit, decimal minValue = decimal.MinValue)
         {
             decimal result = 0;
             try
