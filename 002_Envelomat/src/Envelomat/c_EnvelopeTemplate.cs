@@ -40,11 +40,11 @@ namespace Envelomat
                     {
                         C_TemplateItem tempItem = new C_TemplateItem(fileName);
                         bool ignoreResult = false;
-                        foreach (KeyValuePair<string, C_TemplateItem> obj in envelopeTemplatesList)
+                        foreach (KeyValuePair<string, C_TemplateItem> entry in envelopeTemplatesList)
                         {
                             // A user file whose name equals a built-in entry's FileName is
                             // skipped, so the built-in sizes are never replaced.
-                            if (obj.Value.FileName == tempItem.FileName)
+                            if (entry.Value.FileName == tempItem.FileName)
                             {
                                 ignoreResult = true;
                                 break;
@@ -153,16 +153,16 @@ namespace Envelomat
 
             try
             {
-                C_PropertySet obj = item.PropertySet;
+                C_PropertySet propertySet = item.PropertySet;
                 item.PrintScale = _printScale;
                 item.Fields = _fields;
                 // The list separator that the converter writes between Point values: the text for
                 // Point(0,0) with the zeros and spaces removed.
                 string defaultDelimiter = C_Converter.ConvertToString(new Point()).Trim(new char[] { '0', ' ' });
-                string objStrValue = Global_Fun.GetFieldValueString(row, "Location");
+                string locationStr = Global_Fun.GetFieldValueString(row, "Location");
                 // Removing digits and spaces from the two ends of the stored Location leaves the
                 // separator between the coordinates, for example "," from "10,20".
-                string currentDataDelimiter = objStrValue.Trim(new char[] { ' ', '0', '1', '2', '3', '4', '5', '6', '7', '8', '9' });
+                string currentDataDelimiter = locationStr.Trim(new char[] { ' ', '0', '1', '2', '3', '4', '5', '6', '7', '8', '9' });
 
                 // Any other length means the separator could not be found, so ";" is tried first
                 // and then ",", and the first one that parses is kept.
@@ -170,7 +170,7 @@ namespace Envelomat
                 {
                     try
                     {
-                        Point pt = (Point)C_Converter.ConvertFromString(typeof(Point), objStrValue.Replace(";", defaultDelimiter));
+                        Point pt = (Point)C_Converter.ConvertFromString(typeof(Point), locationStr.Replace(";", defaultDelimiter));
                         try
                         {
                             char c = currentDataDelimiter.Replace(";", "")[0];
@@ -183,7 +183,7 @@ namespace Envelomat
                     {
                         try
                         {
-                            Point pt = (Point)C_Converter.ConvertFromString(typeof(Point), objStrValue.Replace(",", defaultDelimiter));
+                            Point pt = (Point)C_Converter.ConvertFromString(typeof(Point), locationStr.Replace(",", defaultDelimiter));
                             try
                             {
                                 char c = currentDataDelimiter.Replace(",", "")[0];
@@ -198,16 +198,16 @@ namespace Envelomat
                 // Location, Size and Font are rewritten from the stored separator to the
                 // converter's separator before parsing, so templates saved under another culture
                 // still load.
-                objStrValue = ValueStr(objStrValue, currentDataDelimiter, defaultDelimiter);
-                obj.Location = (Point)C_Converter.ConvertFromString(typeof(Point), objStrValue);
+                locationStr = ValueStr(locationStr, currentDataDelimiter, defaultDelimiter);
+                propertySet.Location = (Point)C_Converter.ConvertFromString(typeof(Point), locationStr);
                 string sizeStr = Global_Fun.GetFieldValueString(row, "Size");
                 sizeStr = ValueStr(sizeStr, currentDataDelimiter, defaultDelimiter);
                 // Size is parsed as an integer Size and then widened, so fractional print sizes
                 // are not read from the row.
-                obj.PrintSize = (SizeF)(Size)C_Converter.ConvertFromString(typeof(Size), sizeStr);
-                obj.Size = obj.PrintSize;
+                propertySet.PrintSize = (SizeF)(Size)C_Converter.ConvertFromString(typeof(Size), sizeStr);
+                propertySet.Size = propertySet.PrintSize;
 
-                obj.Text = Global_Fun.GetFieldValueString(row, "Text");
+                propertySet.Text = Global_Fun.GetFieldValueString(row, "Text");
                 // A font that cannot be read leaves the element's default font and does not stop
                 // the rest of the row.
                 try
@@ -216,7 +216,7 @@ namespace Envelomat
                     fontResult = ValueStr(fontResult, currentDataDelimiter, defaultDelimiter);
                     try
                     {
-                        obj.Font = (Font)C_Converter.ConvertFromString(typeof(Font), fontResult);
+                        propertySet.Font = (Font)C_Converter.ConvertFromString(typeof(Font), fontResult);
                     }
                     catch //catch the font errors...                        
                     {
@@ -225,22 +225,22 @@ namespace Envelomat
                 catch
                 {
                 }
-                obj.BackColor = (Color)C_Converter.ConvertFromString(typeof(Color), Global_Fun.GetFieldValueString(row, "BackColor"));
-                obj.ForeColor = (Color)C_Converter.ConvertFromString(typeof(Color), Global_Fun.GetFieldValueString(row, "ForeColor"));
-                obj.FieldId = Global_Fun.GetFieldValueString(row, "FieldId");
-                obj.PrintFormat = Global_Fun.GetFieldValueString(row, "PrintFormat");
-                obj.ImageBase64 = Global_Fun.GetFieldValueString(row, "Image");
+                propertySet.BackColor = (Color)C_Converter.ConvertFromString(typeof(Color), Global_Fun.GetFieldValueString(row, "BackColor"));
+                propertySet.ForeColor = (Color)C_Converter.ConvertFromString(typeof(Color), Global_Fun.GetFieldValueString(row, "ForeColor"));
+                propertySet.FieldId = Global_Fun.GetFieldValueString(row, "FieldId");
+                propertySet.PrintFormat = Global_Fun.GetFieldValueString(row, "PrintFormat");
+                propertySet.ImageBase64 = Global_Fun.GetFieldValueString(row, "Image");
 
                 object resultObj = C_Converter.ConvertFromString(typeof(ContentAlignment), Global_Fun.GetFieldValueString(row, "TextAlign"));
                 // A null result keeps the default alignment and reading direction.
                 if (resultObj != null)
                 {
-                    obj.TextAlign = (ContentAlignment)resultObj;
+                    propertySet.TextAlign = (ContentAlignment)resultObj;
                 }
                 resultObj = C_Converter.ConvertFromString(typeof(RightToLeft), Global_Fun.GetFieldValueString(row, "RightToLeft"));
                 if (resultObj != null)
                 {
-                    obj.RightToLeft = (RightToLeft)resultObj;
+                    propertySet.RightToLeft = (RightToLeft)resultObj;
                 }
             }
             catch (Exception)
