@@ -319,8 +319,7 @@ namespace Envelomat
         {
             get
             {
-                string text = _text;
-                return text;
+                return _text;
             }
             // The raw value is stored and only the parent shows the formatted result. If the
             // pattern does not fit one argument, for example "{1}" or "{Sender_Field1}",
