@@ -92,7 +92,7 @@ public static class Global_Fun
         result = Path.GetFullPath(rootPath + fileName);
         if (System.IO.File.Exists(result))
         {
-            return Path.GetFullPath(rootPath + fileName);
+            return result;
         }
         return null;
     }

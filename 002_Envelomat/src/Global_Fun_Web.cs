@@ -120,7 +120,7 @@ public static class Global_Fun_Web
 
         if (System.IO.File.Exists(resFileName))
         {
-            return System.IO.Path.GetFullPath(rootPath + fileName);
+            return resFileName;
         }
 
         return null;
